@@ -1,0 +1,52 @@
+using UnityEngine;
+
+public class NGUI_toIntro_Panel : MonoBehaviour {
+  public GameObject prefab_UI_Linker;
+  UI_Linker__NGUI_toIntro_Panel UI_Linker;
+  public string LocalPanel_Name = "NGUI_MainMenu_Panel";
+  public string IntroSceneName = "RFC_Init";
+
+  private void Start() {
+  }
+
+  private void OnClick_Cancel() {
+    SelfDestory();
+  }
+
+  private void OnClick_toIntro() {
+    Time.timeScale = 1;
+    Application.LoadLevel(IntroSceneName);
+  }
+
+  private void SelfDestory() {
+    if (UI_Linker != null) { Destroy(UI_Linker.gameObject); }
+    Time.timeScale = 1;
+    Destroy(gameObject);
+  }
+
+  public static NGUI_toIntro_Panel Self_Create(GameObject _prefab) {
+    GameObject Obj = (GameObject)Instantiate(_prefab);
+    NGUI_toIntro_Panel nguiScript = Obj.GetComponent<NGUI_toIntro_Panel>();
+
+    GameObject Obj2 = (GameObject)Instantiate(nguiScript.prefab_UI_Linker);
+    nguiScript.UI_Linker = Obj2.GetComponent<UI_Linker__NGUI_toIntro_Panel>();
+
+    Obj2.transform.parent = UIRoot.list[0].transform;
+    Obj2.transform.localScale = new Vector3(1, 1, 1);
+    Obj2.name = nguiScript.LocalPanel_Name;
+
+    PS_NGUI_Localization____PartMethod NL_script = (PS_NGUI_Localization____PartMethod)PicnicSystem.My.Loaded_Methods[typeof(PS_NGUI_Localization____PartMethod).Name];
+    NL_script.reg_AllLabel_fromTopPanel(Obj2);
+
+    nguiScript.UI_Linker.cancelButton.onClick.Add(new EventDelegate(nguiScript, "OnClick_Cancel"));
+    nguiScript.UI_Linker.okButton.onClick.Add(new EventDelegate(nguiScript, "OnClick_toIntro"));
+
+    Time.timeScale = 0;
+    PS_InventorySystem____PartMethod IS_script = (PS_InventorySystem____PartMethod)PicnicSystem.My.Loaded_Methods[typeof(PS_InventorySystem____PartMethod).Name];
+    IS_script.Save_toFile();
+    PS_StatusInitializer____PartMethod SF_script = (PS_StatusInitializer____PartMethod)PicnicSystem.My.Loaded_Methods[typeof(PS_StatusInitializer____PartMethod).Name];
+    SF_script.Save_FileLoadedCharacters();
+
+    return nguiScript;
+  }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class PS_StageClear____Boss : MonoBehaviour
+{
+
+}
