@@ -1,5 +1,5 @@
 using UnityEngine;
-using PSSM_SceneLoader;
+using static PSSM_SceneLoader;
 
 [PS_Maker_of_PartMethod("GameOperator")]
 public class PS_StageClear____PartMethod : PS_PartMethod_Run, PS_muLifeManager____Interface

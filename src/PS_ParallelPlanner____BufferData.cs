@@ -1,0 +1,11 @@
+// What the conditions and actions of a unit hand each other under a key.
+public class PS_ParallelPlanner____BufferData
+{
+	public string Key;
+	public object Data = null;
+
+	public PS_ParallelPlanner____BufferData(string _key)
+	{
+		Key = _key;
+	}
+}

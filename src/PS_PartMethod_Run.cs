@@ -1,0 +1,9 @@
+using UnityEngine;
+
+// A part that the PicnicSystem runs every frame while enabled.
+public abstract class PS_PartMethod_Run : PS_PartMethod
+{
+	public abstract void once_Update();
+	public abstract void once_LateUpdate();
+	public abstract void once_OnGUI();
+}

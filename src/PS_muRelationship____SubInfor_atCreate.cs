@@ -1,0 +1,14 @@
+using UnityEngine;
+
+// Handed with a life manager request: the team of the new unit and the unit that owns it.
+public class PS_muRelationship____SubInfor_atCreate
+{
+	public string PlayerName;
+	public GameObject Owner;
+
+	public PS_muRelationship____SubInfor_atCreate(string _playerName, GameObject _owner)
+	{
+		PlayerName = _playerName;
+		Owner = _owner;
+	}
+}

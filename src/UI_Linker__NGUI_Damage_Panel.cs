@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class UI_Linker__NGUI_Damage_Panel : MonoBehaviour {
+	public UILabel Damage_Label;
+}

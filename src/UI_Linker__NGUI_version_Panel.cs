@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class UI_Linker__NGUI_version_Panel : MonoBehaviour {
+	public UILabel Version_Label;
+}
