@@ -10,6 +10,7 @@ public class NGUI_MainMenu_Panel : MonoBehaviour {
   public string IntroSceneName = "RFC_Init";
 
   private void Start() {
+    if (UI_Linker == null) { Self_Create(gameObject); Destroy(gameObject); }
   }
 
   private void OnClick_toIntro() {

@@ -2,6 +2,7 @@ using UnityEngine;
 
 public class NGUI_Skill_Panel__MoveUnit : MonoBehaviour {
 	public GameObject prefab____NGUI_Skill_Panel;
+	public GameObject prefab____NGUI_Control_Panel;
 	NGUI_Skill_Panel nguiSkill;
 
 	public string vButton_1_Name = string.Empty;
@@ -19,5 +20,6 @@ public class NGUI_Skill_Panel__MoveUnit : MonoBehaviour {
 			return;
 
 		nguiSkill = NGUI_Skill_Panel.Self_Create (prefab____NGUI_Skill_Panel, this);
+		NGUI_Control_Panel.Self_Create (prefab____NGUI_Control_Panel);
 	}
 }
