@@ -35,8 +35,10 @@ public static class WebScene
 		recommand.targetScene = Scenes.Intro;
 		recommand.prefab_RecommandPanel = Scenes.Panel<NGUI_Recommand_Panel, UI_Linker__NGUI_Recommand_Panel>("NGUI_Recommand_Panel",
 			"GoButton=Go", "Message=Try our other game!").gameObject;
-		recommand.prefab_CompleteRecommandPanel = Scenes.Panel<NGUI_CompleteRecommand_Panel, UI_Linker__NGUI_CompleteRecommand_Panel>("NGUI_CompleteRecommand_Panel",
-			"CheckButton=OK", "Message=Thank you!").gameObject;
+		NGUI_CompleteRecommand_Panel complete = Scenes.Panel<NGUI_CompleteRecommand_Panel, UI_Linker__NGUI_CheckNet_Panel>("NGUI_CompleteRecommand_Panel",
+			"CheckButton=OK", "Message=Thank you!");
+		complete.LocalPanel_Name = "NGUI_CompleteRecommand_Panel";
+		recommand.prefab_CompleteRecommandPanel = complete.gameObject;
 
 		NoticeWindow notice = Scenes.Add<NoticeWindow>("NGUI_Notice");
 		Scenes.Widgets(notice.gameObject, notice, 0);

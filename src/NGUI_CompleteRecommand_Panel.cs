@@ -1,42 +1,10 @@
 using UnityEngine;
 
-// Shown when the recommended page is opened; its button closes it.
-public class NGUI_CompleteRecommand_Panel : MonoBehaviour {
-	public GameObject prefab_UI_Linker;
-	public string LocalPanel_Name = "NGUI_CompleteRecommand_Panel";
-	UI_Linker__NGUI_CompleteRecommand_Panel UI_Linker;
+// Shown when the recommended page is opened: the CheckNet panel's OK window under its own LocalPanel_Name.
+public class NGUI_CompleteRecommand_Panel : NGUI_CheckNet_Panel {
 
-	void OnClick_OK_Button()
+	public static NGUI_CheckNet_Panel SelfCreate(GameObject _prefab)
 	{
-		SelfDestory();
-	}
-
-	void SelfDestory()
-	{
-		if (UI_Linker != null)
-			Destroy(UI_Linker.gameObject);
-
-		Destroy (gameObject);
-	}
-
-	public static NGUI_CompleteRecommand_Panel SelfCreate(GameObject _prefab)
-	{
-		GameObject panel = Instantiate (_prefab);
-		NGUI_CompleteRecommand_Panel NGUI_Panel = panel.GetComponent<NGUI_CompleteRecommand_Panel> ();
-
-		GameObject link = UnityEngine.Object.Instantiate (NGUI_Panel.prefab_UI_Linker);
-		NGUI_Panel.UI_Linker = link.GetComponent<UI_Linker__NGUI_CompleteRecommand_Panel> ();
-
-		link.transform.parent = UIRoot.list [0].transform;
-		link.transform.localScale = new Vector3 (1f, 1f, 1f);
-		link.name = NGUI_Panel.LocalPanel_Name;
-
-		PS_NGUI_Localization____PartMethod NGUI_Localization_PM =(PS_NGUI_Localization____PartMethod) PicnicSystem.My.Loaded_Methods [typeof(PS_NGUI_Localization____PartMethod).Name];
-		NGUI_Localization_PM.reg_AllLabel_fromTopPanel (link);
-
-		// listeners
-		NGUI_Panel.UI_Linker.CheckButton.onClick.Add (new EventDelegate (NGUI_Panel, "OnClick_OK_Button"));
-
-		return NGUI_Panel;
+		return Self_Create (_prefab);
 	}
 }
