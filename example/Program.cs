@@ -68,17 +68,25 @@ public static class Host
 			case "quit": return false;
 			case "frames": EngineHost.Step(int.Parse(arg)); return true;
 			case "screen": output.WriteLine(NGUIHost.Dump()); return true;
+			case "units": output.Write(StageScene.Units()); return true;
 			case "objects":
 				foreach (GameObject go in EngineHost.LiveObjects) { output.WriteLine(Path(go) + (go.activeSelf ? string.Empty : " (inactive)")); }
 				return true;
 			case "key": EngineHost.SetKey(Enum.Parse<KeyCode>(arg, true), true); break;
 			case "keyup": EngineHost.SetKey(Enum.Parse<KeyCode>(arg, true), false); break;
-			case "click": case "input": case "popup": case "slider":
+			case "touch": EngineHost.Touch(new Vector2(float.Parse(arg, CultureInfo.InvariantCulture), float.Parse(rest, CultureInfo.InvariantCulture))); break;
+			case "untouch": EngineHost.Untouch(); break;
+			case "gui": EngineHost.ClickGUIButton(line.Substring(4)); break;
+			case "type": EngineHost.TypeGUIText(line.Substring(5)); break;
+			case "hittest": output.WriteLine(StageExtras.HitTest(arg, rest)); break;
+			case "stats": output.WriteLine(StageExtras.Stats(arg)); return true;
+			case "click": case "input": case "popup": case "slider": case "press": case "release":
 				GameObject target = EngineHost.Find(arg);
 				if (target == null) { output.WriteLine("no object " + arg); return true; }
 				if (a[0] == "click") { NGUIHost.Click(target); }
 				else if (a[0] == "input") { NGUIHost.Input(target, rest); }
 				else if (a[0] == "popup") { NGUIHost.Popup(target, rest); }
+				else if (a[0] == "press" || a[0] == "release") { NGUIHost.Press(target, a[0] == "press"); }
 				else { NGUIHost.Slider(target, float.Parse(rest, CultureInfo.InvariantCulture)); }
 				break;
 			default: output.WriteLine("unknown command " + a[0]); return true;

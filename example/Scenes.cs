@@ -14,15 +14,8 @@ public static class Scenes
 	/// <summary>EngineHost.BuildScene: makes the named level's objects.</summary>
 	public static void Build(string level)
 	{
-		if (level == Intro) { IntroScene.Build(); return; }
-		EmptyStage();
-	}
-
-	/// <summary>A stage level with no stage of its own yet: the game's common parts, the UI root, the camera.</summary>
-	public static void EmptyStage()
-	{
-		Game(Shared.Make());
-		Camera();
+		if (level == Intro) { IntroScene.Build(); }
+		else if (Array.IndexOf(StageScene.Levels, level) >= 0) { StageScene.Build(level); }
 	}
 
 	#region objects

@@ -18,12 +18,12 @@ public static class StageScene
 		GameObject g = Scenes.Game(s);
 		g.GetComponentInChildren<PS_muLifeManager____PartMethod>().Prefabs = new List<GameObject>(s.Characters) { p.Slime, p.SlimeKing }.ToArray();
 
+		// the declared scene asset: the main menu (it opens itself under the UI root)
 		GameObject menu = IntroScene.MainMenu().gameObject;
 		g.GetComponentInChildren<PS_SceneAssetLoader____PartMethod>().setDatas = new[] {
 			new PS_SceneAssetLoader____SetData { SheetName = SceneType, SceneID = "Forest_Field", LoadPrefab = menu },
 			new PS_SceneAssetLoader____SetData { SheetName = SceneType, SceneID = "Forest_Boss", LoadPrefab = menu } };
-		Scenes.Part<PS_StageLevel____PartMethod>(g);
-		Scenes.Set(g.GetComponentInChildren<PS_StageLevel____PartMethod>(), "TargetStages", new[] { SceneType });
+		Scenes.Set(Scenes.Part<PS_StageLevel____PartMethod>(g), "TargetStages", new[] { SceneType });
 		PS_StageSound____PartMethod sound = Scenes.Part<PS_StageSound____PartMethod>(g);
 		sound.StageIDs = new[] { SceneType };
 		AudioSource bgm = Scenes.Add<AudioSource>("BGM_" + SceneType, sound.gameObject);
@@ -56,6 +56,7 @@ public static class StageScene
 		Scenes.Add<PS_PlayerLoader____LoadMaker>("PlayerLoadMaker");
 		Scenes.Obj(level + "_Ground");
 		Scenes.Camera();
+		StageExtras.AddTo(level, g, s, p);
 	}
 
 	/// <summary>Where a scene's enemies stand (facing the player's start), created within the loader's range unless always.</summary>
@@ -83,14 +84,26 @@ public static class StageScene
 		return orders.ToArray();
 	}
 
-	/// <summary>What a player sees of the fight: time scale, the Direction button, every unit's numbers and plan.</summary>
+	/// <summary>What a player sees of the stage: the declared scene and its level, the BGM, the camera's angle,
+	/// the time scale, the Direction button, and every unit's team, place, numbers, plan and target.</summary>
 	public static string Units()
 	{
 		StringBuilder sb = new StringBuilder();
-		sb.Append("time scale ").Append(F(Time.timeScale));
-		if (PicnicSystem.My != null && PicnicSystem.My.Loaded_Methods.ContainsKey(typeof(PS_VirtualKeyInput____PartMethod).Name))
+		PS_StageLevel____PartMethod level = Live<PS_StageLevel____PartMethod>();
+		if (level != null && PSSM_SceneLoader.SceneDeclaration != null)
 		{
-			PS_VirtualKeyInput____ButtonBaseType dir = ((PS_VirtualKeyInput____PartMethod)PicnicSystem.My.Loaded_Methods[typeof(PS_VirtualKeyInput____PartMethod).Name]).get_Button("Direction");
+			sb.Append("stage ").Append(PSSM_SceneLoader.SceneDeclaration.SceneID).Append(" level ").Append(level.StageLevel);
+			foreach (AudioSource bgm in Live<PS_StageSound____PartMethod>().BGMs)
+			{
+				if (AudioSource.Played.Exists(p => p.source == bgm)) { sb.Append(", playing ").Append(bgm.clip.name); }
+			}
+			sb.Append(", camera ").Append(F(Camera.main.transform.eulerAngles.y)).Append(", ");
+		}
+		sb.Append("time scale ").Append(F(Time.timeScale));
+		PS_VirtualKeyInput____PartMethod keys = Live<PS_VirtualKeyInput____PartMethod>();
+		if (keys != null)
+		{
+			PS_VirtualKeyInput____ButtonBaseType dir = keys.get_Button("Direction");
 			sb.Append(", Direction ").Append(dir.State ? F(dir.Direction) : "off");
 		}
 		sb.Append('\n');
@@ -110,6 +123,12 @@ public static class StageScene
 			sb.Append('\n');
 		}
 		return sb.ToString();
+	}
+
+	static T Live<T>() where T : Component
+	{
+		foreach (GameObject go in EngineHost.LiveObjects) { T c = go.GetComponent<T>(); if (c != null) { return c; } }
+		return null;
 	}
 
 	static string F(float f) { return f.ToString("0.##", CultureInfo.InvariantCulture); }

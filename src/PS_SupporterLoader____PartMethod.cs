@@ -167,7 +167,7 @@ public class PS_SupporterLoader____PartMethod : PS_PartMethod_Run , PS_muLifeMan
 	public void afterCreate(PSMU_LifeManager__RegRequest _request)
 	{
 		if (_request != SupportRequest)	return;
-		Load_sCamera();
+		if (sCamera_panel == null)	Load_sCamera();
 
 		// 지정된 이펙트들 출력.
 

@@ -372,4 +372,24 @@ public class IntroTests : IDisposable
 		Assert.True(File.Exists(Path.Combine(dir, "BaseInventory_1.inven")));
 		NoErrors();
 	}
+
+	[Fact]
+	public void MainMenu_InAStage_ToIntro_SavesAndLoadsRFC_Init()
+	{
+		Start();
+		Click("ss_PlayGameButton");
+		Click("Button_Alone");
+		EngineHost.Step(3);
+		Assert.Equal("RFC_Forest_Field", Application.loadedLevelName);
+		foreach (string f in Directory.GetFiles(dir, "*.inven")) { File.Delete(f); }
+		Click("toIntroButton");
+		Assert.Equal(0f, Time.timeScale);
+		Assert.Equal(3, Directory.GetFiles(dir, "*.inven").Length);
+		Click("okButton");
+		Assert.Equal(Scenes.Intro, Application.loadedLevelName);
+		EngineHost.Step(5);
+		Assert.Equal(1f, Time.timeScale);
+		Assert.Equal("Michelle", Text("Name_Label"));
+		NoErrors();
+	}
 }
