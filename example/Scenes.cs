@@ -210,7 +210,8 @@ public static class Scenes
 					s.Templete(k.ToString(), false, 1, new[] { weapons[line] }, first, 1);
 				}
 			}
-			s.Supporters = Array.ConvertAll(s.SupporterTypes, t => s.Characters.Find(c => c.name == "MCT_A#" + t));
+			s.Supporters = Array.ConvertAll(s.SupporterTypes, t => Supporter(t, s.Items, weapons[t.ToString()[4] - '1']));
+			s.Characters.AddRange(s.Supporters);
 
 			int n = Stages.GetLength(0);
 			s.StageFiles = new PS_StageFileData____Set[n];
@@ -267,6 +268,15 @@ public static class Scenes
 		hand.HallName = "Hall_0000";
 		hand.EquipAbleWeapons = items.FindAll(i => i.ItemType == weapon).ConvertAll(i => i.EquipPrefab).ToArray();
 		return Prefab(c);
+	}
+
+	/// <summary>A supporter prefab "Supporter#type": a character of its type whose level and status come from the stage level.</summary>
+	public static GameObject Supporter(Kind type, List<PS_ItemBasicData____Data> items, ItemKind weapon)
+	{
+		GameObject c = Character(type, items, weapon);
+		c.name = "Supporter#" + type;
+		c.GetComponent<PS_StatusInitializer____MoveUnit>().InitType = PS_StatusInitializer____MoveUnit.InitTypeKind.ref_StageLevel;
+		return c;
 	}
 
 	/// <summary>The career tree: a base type goes to its A1 or A2; A1 to B1 or B3; A2 to B2 or B3.</summary>

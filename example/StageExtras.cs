@@ -266,7 +266,6 @@ public static class StageExtras
 		back.MoveDistance = new Vector3(0, 0, 1);
 		t.intruder.enableSet = new PS_SimpleStatus____EnableSet { ExtensionSets = new PS_SimpleStatus____EnableSet_Extensions[] { back } };
 		Collide(t.intruder.gameObject, 1.5f, 1f);
-		t.intruder.TouchLimit = 1;
 		t.intruder.gameObject.SetActive(false);
 	}
 

@@ -282,20 +282,21 @@ public class StageRunTests : IDisposable
 	public void Supporter_IsCreatedBesideThePlayer_WithEffectsAndItsCamera_AndRemovedWhenFar()
 	{
 		Enter("Button_Togher");
-		Until(() => Live("MCT_A#RFC_2_Wizard") != null, 5);
-		GameObject sup = Live("MCT_A#RFC_2_Wizard");
+		Until(() => Live("Supporter#RFC_2_Wizard") != null, 5);
+		GameObject sup = Live("Supporter#RFC_2_Wizard");
 		Assert.True(Vector3.Distance(Player().transform.position, sup.transform.position) < 0.5f);
 		Assert.Equal("Hero", sup.GetComponent<PS_muRelationship____MoveUnit>().Player.Name);
 		Assert.NotNull(Live("Effect_SupporterArrive(Clone)"));
 		Assert.True(Shown("NGUI_SupporterCamera_Panel(Clone)/SupporterView"));
 		Away();
+		Assert.True(SS(sup).PlayData.HP > 0);
 		sup.transform.position = new Vector3(2, 0, -12);
 		EngineHost.Step();
 		Assert.True(Vector3.Distance(new Vector3(2, 2, -15), Live("SupporterCamera(Clone)").transform.position) < 0.01f);
 		sup.transform.position = new Vector3(0, 0, -40);
 		EngineHost.Step(3);
 		Assert.False(sup);
-		Assert.True(Vector3.Distance(Player().transform.position, Live("MCT_A#RFC_2_Wizard").transform.position) < 0.5f);
+		Assert.True(Vector3.Distance(Player().transform.position, Live("Supporter#RFC_2_Wizard").transform.position) < 0.5f);
 		Assert.Single(EngineHost.LiveObjects, g => g.GetComponent<UI_Linker__NGUI_SupporterCamera_Panel>() != null);
 		NoErrors();
 	}
@@ -311,7 +312,7 @@ public class StageRunTests : IDisposable
 		Enter("Button_Togher");
 		EngineHost.Step(5);
 		Assert.Equal(-1, PS_SupporterLoader____PartMethod.SupporterIndex);
-		Assert.Null(Live("MCT_A#RFC_2_Wizard"));
+		Assert.Null(Live("Supporter#RFC_2_Wizard"));
 	}
 
 	// the hero view's yaw: from the camera to the player

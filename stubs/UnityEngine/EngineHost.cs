@@ -168,6 +168,7 @@ namespace UnityEngine
 			}
 			else if (o is Component c && !(c is Transform)) { Kill(c); c.gameObject.components.Remove(c); }
 			else o.destroyed = true;
+			Physics.Drop();
 		}
 		static void Kill(Component c)
 		{

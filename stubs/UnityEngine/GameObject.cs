@@ -35,6 +35,7 @@ namespace UnityEngine
 		{
 			if (value == activeSelf_) return;
 			activeSelf_ = value;
+			if (!value) Physics.Drop();
 			Engine.Activate(this);
 		}
 

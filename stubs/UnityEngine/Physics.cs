@@ -8,7 +8,8 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		public bool isTrigger;
-		public bool enabled = true;
+		[SerializeField] bool m_Enabled = true;
+		public bool enabled { get => m_Enabled; set { m_Enabled = value; if (!value) Physics.Drop(); } }
 		// the shape as a segment a-b swept by a radius, in world space
 		internal virtual void Shape(out Vector3 a, out Vector3 b, out float r) { a = b = transform.position; r = 0; }
 		internal float Scale { get { Vector3 s = transform.lossyScale; return Math.Max(Math.Abs(s.x), Math.Max(Math.Abs(s.y), Math.Abs(s.z))); } }
@@ -51,6 +52,10 @@ namespace UnityEngine
 	{
 		internal static bool[,] ignored = new bool[32, 32];
 		internal static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
+
+		// as Unity: a collider turned off (its object deactivated, itself disabled or destroyed) leaves its pairs, so on again it enters anew
+		internal static void Drop() { touching.RemoveWhere(x => !On(x.Item1) || !On(x.Item2)); }
+		static bool On(Collider c) { return c && c.enabled && c.gameObject.activeInHierarchy; }
 
 		public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true) { ignored[layer1, layer2] = ignored[layer2, layer1] = ignore; }
 
