@@ -25,7 +25,7 @@ public static class IntroScene
 		for (int i = 0; i < intro.StageSets.Length; i++)
 		{
 			intro.StageSets[i] = new NGUI_IntroScene__StageSet {
-				BackTexture = new Texture2D(1, 1) { name = "Back_" + Scenes.Shared.Stages[i, 0] },
+				BackTexture = new Texture { name = "Back_" + Scenes.Shared.Stages[i, 0] },
 				localPanelName = "StageTitle", localLabelName = Scenes.Shared.Stages[i, 0],
 				sceneDecareSectionName = Scenes.Shared.Stages[i, 1], SceneDecareName = Scenes.Shared.Stages[i, 2] };
 		}
@@ -66,7 +66,7 @@ public static class IntroScene
 		intro.prefab_goldShortageObj = goldShortage;
 
 		intro.prefab_MainMenuObj = MainMenu().gameObject;
-		return Scenes.Prefab(intro.gameObject);
+		return EngineHost.Prefab(intro.gameObject);
 	}
 
 	/// <summary>The main menu, and the windows it opens.</summary>
@@ -152,6 +152,6 @@ public static class IntroScene
 
 		var select = root.AddComponent<UI_Linker__CharacterSelect__NGUI_IntroScene>();
 		w = Scenes.Widgets(Scenes.Obj("CharacterSelect", root), select, 0, "previewButton=◀", "nextButton=▶");
-		return Scenes.Prefab(root);
+		return EngineHost.Prefab(root);
 	}
 }

@@ -31,8 +31,6 @@ public static class Scenes
 		return Obj(name, parent).AddComponent<T>();
 	}
 
-	public static GameObject Prefab(GameObject go) { return EngineHost.Prefab(go); }
-
 	/// <summary>Sets a serialized field the scene file would set, private ones included.</summary>
 	public static void Set(object target, string field, object value)
 	{
@@ -102,11 +100,11 @@ public static class Scenes
 	{
 		L linker = Add<L>(name);
 		Widgets(linker.gameObject, linker, 0, captions);
-		Prefab(linker.gameObject);
+		EngineHost.Prefab(linker.gameObject);
 
 		G gen = Add<G>(typeof(G).Name);
 		Set(gen, "prefab_UI_Linker", linker.gameObject);
-		Prefab(gen.gameObject);
+		EngineHost.Prefab(gen.gameObject);
 		return gen;
 	}
 
@@ -114,7 +112,7 @@ public static class Scenes
 	{
 		UIRoot root = Add<UIRoot>("UI Root");
 		Add<Camera>("Camera", root.gameObject);
-		Prefab(root.gameObject);
+		EngineHost.Prefab(root.gameObject);
 		return root;
 	}
 	#endregion
@@ -231,8 +229,8 @@ public static class Scenes
 			d.NGUI_IconImage = "Icon_" + name;
 			d.Name_LocalTopPanel = "Item";
 			d.Name_LocalID = name;
-			if (kind >= ItemKind.weapon_Ring && kind <= ItemKind.weapon_Rifle) { d.EquipPrefab = Prefab(Obj("Weapon_" + name)); }
-			Prefab(d.gameObject);
+			if (kind >= ItemKind.weapon_Ring && kind <= ItemKind.weapon_Rifle) { d.EquipPrefab = EngineHost.Prefab(Obj("Weapon_" + name)); }
+			EngineHost.Prefab(d.gameObject);
 			Items.Add(d);
 			return d;
 		}
@@ -267,7 +265,7 @@ public static class Scenes
 		PS_EquipmentSystem____EquipHallOrigin hand = Add<PS_EquipmentSystem____EquipHallOrigin>("Hand", c);
 		hand.HallName = "Hall_0000";
 		hand.EquipAbleWeapons = items.FindAll(i => i.ItemType == weapon).ConvertAll(i => i.EquipPrefab).ToArray();
-		return Prefab(c);
+		return EngineHost.Prefab(c);
 	}
 
 	/// <summary>A supporter prefab "Supporter#type": a character of its type whose level and status come from the stage level.</summary>

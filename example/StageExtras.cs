@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using UnityEngine;
-using Holder = PS_ParallelPlanner____ActionHolder;
 using Plan = PS_ParallelPlanner____Plan;
 
 public static class StageExtras
@@ -25,15 +24,15 @@ public static class StageExtras
 		Scenes.Part<PS_RaidReward____PartMethod>(g).RewardSets = RewardSets(s);
 
 		PS_SpiritAbsorb_AfterDamage____PartMethod spirits = Scenes.Part<PS_SpiritAbsorb_AfterDamage____PartMethod>(g);
-		Scenes.Set(spirits, "prefabSpirit", Scenes.Prefab(Scenes.Obj("Spirit")).AddComponent<PS_SpiritAbsorb_AfterDamage____Spirit>());
+		Scenes.Set(spirits, "prefabSpirit", StagePrefabs.Blank("Spirit").AddComponent<PS_SpiritAbsorb_AfterDamage____Spirit>());
 		spirits.DownCoolTime = 3;
 
 		PS_SupporterLoader____PartMethod sup = g.GetComponentInChildren<PS_SupporterLoader____PartMethod>();
 		NGUI_SupporterCamera_Panel sCamera = Scenes.Panel<NGUI_SupporterCamera_Panel, UI_Linker__NGUI_SupporterCamera_Panel>("NGUI_SupporterCamera_Panel", "Message=Friend");
-		Scenes.Add<UITexture>("SupporterView", sCamera.prefab_UI_Linker).mainTexture = new Texture2D(1, 1) { name = "SupporterCamera" };
-		sCamera.Prefab_SupporterCamera = Scenes.Prefab(Scenes.Add<Camera>("SupporterCamera").gameObject);
+		Scenes.Add<UITexture>("SupporterView", sCamera.prefab_UI_Linker).mainTexture = new Texture { name = "SupporterCamera" };
+		sCamera.Prefab_SupporterCamera = EngineHost.Prefab(Scenes.Add<Camera>("SupporterCamera").gameObject);
 		sup.prefab_sCamera_Panel = sCamera.gameObject;
-		sup.CreateEffects = new[] { Scenes.Prefab(Scenes.Obj("Effect_SupporterArrive")) };
+		sup.CreateEffects = new[] { StagePrefabs.Blank("Effect_SupporterArrive") };
 
 		// the touch panel's pad finds its touch through the UI camera: NGUI's, one unit a pixel
 		Camera ui = s.UIRoot.GetComponentInChildren<Camera>();
@@ -41,7 +40,7 @@ public static class StageExtras
 		ui.orthographicSize = Screen.height / 2f;
 
 		GameObject skill = SkillPanel(), control = ControlPanel();
-		PS_ParallelPlanner____PlanSet plans = Set("Spirit_Revive_Plans", Absorb(), Revive("Stop"), Revive("Back"), Revive("Front"));
+		PS_ParallelPlanner____PlanSet plans = StagePrefabs.Set("Spirit_Revive_Plans", Absorb(), Revive("Stop"), Revive("Back"), Revive("Front"));
 		foreach (GameObject c in s.Characters)
 		{
 			NGUI_Skill_Panel__MoveUnit mu = c.AddComponent<NGUI_Skill_Panel__MoveUnit>();
@@ -70,7 +69,7 @@ public static class StageExtras
 		PS_StageGate____Intruder gate = Scenes.Add<PS_StageGate____Intruder>("Gate_" + title);
 		gate.gameObject.AddComponent<PS_riSystem____MoveUnit>();
 		gate.transform.position = at;
-		Collide(gate.gameObject, 1.5f);
+		StagePrefabs.Collide(gate.gameObject, 1.5f, new Vector3(0, 1.5f, 0));
 		gate.nextLoaderEntries = Array.ConvertAll(sceneIDs, id => {
 			PSSM_SceneLoader____AutoNext next = Scenes.Add<PSSM_SceneLoader____AutoNext>("Next_" + id, gate.gameObject);
 			next.Selected_SceneType = StageScene.SceneType;
@@ -83,7 +82,7 @@ public static class StageExtras
 		gate.GateTitle_Local_LabelName = title;
 		UIPanel label = Scenes.Add<UIPanel>("GateTitle");
 		Scenes.Add<UILabel>("GateTitle_Label", label.gameObject);
-		gate.prefab_gateTitle = Scenes.Prefab(label.gameObject);
+		gate.prefab_gateTitle = EngineHost.Prefab(label.gameObject);
 	}
 
 	/// <summary>An item lying on the ground: the player's item-get region takes it into the inventory.</summary>
@@ -93,17 +92,8 @@ public static class StageExtras
 		i.gameObject.AddComponent<PS_riSystem____MoveUnit>();
 		i.CreateTarget_ibd = item;
 		i.ItemCount = count;
-		Collide(i.gameObject, 0.4f);
+		StagePrefabs.Collide(i.gameObject, 0.4f, new Vector3(0, 0.4f, 0));
 		return i.gameObject;
-	}
-
-	static void Collide(GameObject go, float radius, float height = -1)
-	{
-		SphereCollider c = go.AddComponent<SphereCollider>();
-		c.radius = radius;
-		c.center = new Vector3(0, height < 0 ? radius : height, 0);
-		c.isTrigger = true;
-		go.layer = LayerMask.NameToLayer(PS_riSystem____MoveUnit.ri_Layer);
 	}
 	#endregion
 
@@ -138,9 +128,9 @@ public static class StageExtras
 			Scenes.Add<UILabel>("Warning", w["WarningLabelPanels_" + i]).text = "Bag full";
 		}
 		NGUI_Reward_Panel gen = Scenes.Add<NGUI_Reward_Panel>("NGUI_Reward_Panel");
-		gen.prefab_UI_Linker = Scenes.Prefab(linker.gameObject);
-		gen.EndingSoundObj = Scenes.Prefab(Scenes.Obj("Sound_StageClear"));
-		return Scenes.Prefab(gen.gameObject);
+		gen.prefab_UI_Linker = EngineHost.Prefab(linker.gameObject);
+		gen.EndingSoundObj = StagePrefabs.Blank("Sound_StageClear");
+		return EngineHost.Prefab(gen.gameObject);
 	}
 
 	/// <summary>A buff the unit carries: its stats add to the unit's.</summary>
@@ -174,7 +164,7 @@ public static class StageExtras
 		control.prefab_Button_X = ControlButton("X", new Vector3(300, -300, 0), false);
 		control.prefab_Button_Q = ControlButton("Q", new Vector3(-540, 250, 0), false);
 		control.prefab_Button_E = ControlButton("E", new Vector3(440, 250, 0), false);
-		return Scenes.Prefab(control.gameObject);
+		return EngineHost.Prefab(control.gameObject);
 	}
 
 	/// <summary>A touch button "Button_name" (its bottom-left corner at the UI position); the pad is 200 pixels wide with its collider.</summary>
@@ -192,51 +182,20 @@ public static class StageExtras
 			c.center = new Vector3(100, 100, 0);
 			c.radius = 100;
 		}
-		return Scenes.Prefab(root);
+		return EngineHost.Prefab(root);
 	}
 
 	/// <summary>L absorbs the spirits of the dead.</summary>
 	static Plan Absorb()
 	{
-		return Plan("Absorb", 2, "Key_L", Hold(Action<PS_SpiritAbsorb_AfterDamage____Action>("Absorb_Spirits"), -1, null), Hold(Still(), 0.5f, "Absorb"));
+		return StagePrefabs.Plan("Absorb", 2, new[] { "Key_L" }, null, null, StagePrefabs.Hold(StagePrefabs.Action<PS_SpiritAbsorb_AfterDamage____Action>("Absorb_Spirits"), 0, -1),
+			StagePrefabs.Hold(StagePrefabs.Motion(StageMotion.TowardKind.None, 0), 0, 0.5f, "Absorb"));
 	}
 
 	/// <summary>Getting up after the revive panel's ad: its key "Revive#Stop/Back/Front" by how the body lay.</summary>
 	static Plan Revive(string how)
 	{
-		return Plan("Revive#" + how, 30, "Revive#" + how, Hold(Still(), 1f, "Revive_" + how));
-	}
-
-	static PS_ParallelPlanner____PlanSet Set(string name, params Plan[] plans)
-	{
-		PS_ParallelPlanner____PlanSet set = Scenes.Add<PS_ParallelPlanner____PlanSet>(name);
-		set.Plans = plans;
-		Scenes.Prefab(set.gameObject);
-		return set;
-	}
-
-	static Plan Plan(string name, int priority, string key, params Holder[] actions)
-	{
-		Plan p = Scenes.Add<Plan>(name);
-		p.Priority = priority;
-		p.PositiveKey = new[] { key };
-		p.Actions = actions;
-		Scenes.Prefab(p.gameObject);
-		return p;
-	}
-
-	static Holder Hold(PS_ParallelPlanner____Action action, float end, string clip)
-	{
-		return new Holder { Action = action, EndTime = end, target_LAnimName = clip == null ? null : new AnimationClip { name = clip, length = end } };
-	}
-
-	static StageMotion Still() { return Action<StageMotion>("Motion_None"); }
-
-	static T Action<T>(string name) where T : PS_ParallelPlanner____Action
-	{
-		T a = Scenes.Add<T>(name);
-		Scenes.Prefab(a.gameObject);
-		return a;
+		return StagePrefabs.Plan("Revive#" + how, 30, new[] { "Revive#" + how }, null, null, StagePrefabs.Hold(StagePrefabs.Motion(StageMotion.TowardKind.None, 0), 0, 1f, "Revive_" + how));
 	}
 	#endregion
 
@@ -265,7 +224,7 @@ public static class StageExtras
 		PS_HitBackMove____SetData back = t.intruder.gameObject.AddComponent<PS_HitBackMove____SetData>();
 		back.MoveDistance = new Vector3(0, 0, 1);
 		t.intruder.enableSet = new PS_SimpleStatus____EnableSet { ExtensionSets = new PS_SimpleStatus____EnableSet_Extensions[] { back } };
-		Collide(t.intruder.gameObject, 1.5f, 1f);
+		StagePrefabs.Collide(t.intruder.gameObject, 1.5f, new Vector3(0, 1f, 0));
 		t.intruder.gameObject.SetActive(false);
 	}
 

@@ -22,21 +22,21 @@ public class StagePrefabs
 	{
 		StagePrefabs p = new StagePrefabs();
 		p.HitEffect = Blank("Effect_Hit");
-		p.HitSound = Clip<AudioClip>("Sound_Hit", 0.3f);
+		p.HitSound = new AudioClip { name = "Sound_Hit" };
 		p.LevelUpEffect = Blank("Effect_LevelUp");
 		p.DamagePanel = Scenes.Panel<NGUI_Damage_Panel, UI_Linker__NGUI_Damage_Panel>("NGUI_Damage_Panel").gameObject;
 
 		GameObject hits = Scenes.Obj("HitBack");
 		p.lightHit = HitBack(hits, 0.8f, 0.2f);
 		p.heavyHit = HitBack(hits, 2f, 0.3f);
-		Scenes.Prefab(hits);
+		EngineHost.Prefab(hits);
 
 		PS_Item_GetSystem____Intruder drop = Scenes.Add<PS_Item_GetSystem____Intruder>("Drop_Gold");
 		drop.gameObject.AddComponent<PS_riSystem____MoveUnit>();
 		drop.CreateTarget_ibd = s.Gold;
 		drop.ItemCount = 10;
 		Collide(drop.gameObject, 0.3f, new Vector3(0, 0.3f, 0));
-		p.Drop = Scenes.Prefab(drop.gameObject);
+		p.Drop = EngineHost.Prefab(drop.gameObject);
 
 		p.reactions = p.Reactions();
 		p.heroDeath = p.Deaths("Hero_Death", false);
@@ -71,7 +71,7 @@ public class StagePrefabs
 		e.AddComponent<PS_ItempDrop____MoveUnit>().DropSets = new[] { new PS_ItempDrop____DropSet { prefabObj = Drop, DropRate = 1f, LifeTime = 30 } };
 		Unit(e, size, targeter, enemyPlans, reactions, enemyDeath);
 		Intruder("Bite", e, size).transform.localPosition = new Vector3(0, 0.5f, 0.8f) * size;
-		return Scenes.Prefab(e);
+		return EngineHost.Prefab(e);
 	}
 
 	static void Unit(GameObject u, float size, PS_Targeter____Set targeter, params PS_ParallelPlanner____PlanSet[] plans)
@@ -106,7 +106,7 @@ public class StagePrefabs
 		return i;
 	}
 
-	static void Collide(GameObject go, float radius, Vector3 center)
+	internal static void Collide(GameObject go, float radius, Vector3 center)
 	{
 		SphereCollider c = go.AddComponent<SphereCollider>();
 		c.radius = radius;
@@ -226,15 +226,15 @@ public class StagePrefabs
 		return Set(name, plans.ToArray());
 	}
 
-	static PS_ParallelPlanner____PlanSet Set(string name, params Plan[] plans)
+	internal static PS_ParallelPlanner____PlanSet Set(string name, params Plan[] plans)
 	{
 		PS_ParallelPlanner____PlanSet set = Scenes.Add<PS_ParallelPlanner____PlanSet>(name);
 		set.Plans = plans;
-		Scenes.Prefab(set.gameObject);
+		EngineHost.Prefab(set.gameObject);
 		return set;
 	}
 
-	static Plan Plan(string name, int priority, string[] positive, string[] negative, string[] end, params Holder[] actions)
+	internal static Plan Plan(string name, int priority, string[] positive, string[] negative, string[] end, params Holder[] actions)
 	{
 		Plan p = Scenes.Add<Plan>(name);
 		p.Priority = priority;
@@ -242,29 +242,29 @@ public class StagePrefabs
 		p.NegativeKey = negative ?? new string[0];
 		p.EndKey = end ?? new string[0];
 		p.Actions = actions;
-		Scenes.Prefab(p.gameObject);
+		EngineHost.Prefab(p.gameObject);
 		return p;
 	}
 
 	static string[] Keys(params string[] keys) { return keys; }
 
-	static Holder Hold(PS_ParallelPlanner____Action action, float start, float end, string clip = null)
+	internal static Holder Hold(PS_ParallelPlanner____Action action, float start, float end, string clip = null)
 	{
-		return new Holder { Action = action, StartTime = start, EndTime = end, target_LAnimName = clip == null ? null : Clip<AnimationClip>(clip, Math.Max(end, 1f)) };
+		return new Holder { Action = action, StartTime = start, EndTime = end, target_LAnimName = clip == null ? null : new AnimationClip { name = clip } };
 	}
 
 	static Holder End(Holder h) { h.EndPlan_atAction = true; return h; }
 	#endregion
 
 	#region actions
-	static T Action<T>(string name) where T : PS_ParallelPlanner____Action
+	internal static T Action<T>(string name) where T : PS_ParallelPlanner____Action
 	{
 		T a = Scenes.Add<T>(name);
-		Scenes.Prefab(a.gameObject);
+		EngineHost.Prefab(a.gameObject);
 		return a;
 	}
 
-	static StageMotion Motion(StageMotion.TowardKind toward, float speed)
+	internal static StageMotion Motion(StageMotion.TowardKind toward, float speed)
 	{
 		StageMotion m = Action<StageMotion>("Motion_" + toward);
 		m.Toward = toward;
@@ -290,7 +290,7 @@ public class StagePrefabs
 	{
 		PS_Effect____ActionEnabler e = Action<PS_Effect____ActionEnabler>("Effect_Heal");
 		e.targetMakerName = maker;
-		e.Sets = new[] { Effect(Blank("Effect_Heal"), Clip<AudioClip>("Sound_Heal", 1f), 1f) };
+		e.Sets = new[] { Effect(Blank("Effect_Heal"), new AudioClip { name = "Sound_Heal" }, 1f) };
 		return e;
 	}
 
@@ -304,16 +304,9 @@ public class StagePrefabs
 	}
 	#endregion
 
-	/// <summary>A blank placeholder for a particle effect.</summary>
-	static GameObject Blank(string name) { return Scenes.Prefab(Scenes.Obj(name)); }
+	/// <summary>A blank placeholder prefab (a particle effect, a sound's object).</summary>
+	internal static GameObject Blank(string name) { return EngineHost.Prefab(Scenes.Obj(name)); }
 
-	static T Clip<T>(string name, float length) where T : UnityEngine.Object, new()
-	{
-		T clip = new T { name = name };
-		if (clip is AnimationClip a) { a.length = length; }
-		if (clip is AudioClip s) { s.length = length; }
-		return clip;
-	}
 }
 
 /// <summary>Stands in for the root motion of the game's clips: turns the unit to, and walks it toward, where its plan goes.</summary>

@@ -38,12 +38,9 @@ public class PS_VirtualKeyInput____PartMethod : PS_PartMethod_Run
 
 	#endregion
 
-	// scenes without a character loader have no controlled character
+	// before the player is created there is no controlled character
 	void send_Keys()
 	{
-		if (PS_cLoader_fSS____PartMethod.My == null)
-			return;
-
 		PS_cLoader_fSS____CtrlCharacter aCtrlCha = PS_cLoader_fSS____PartMethod.My.FindCtrlCharacter();
 		if (aCtrlCha == null)
 			return;

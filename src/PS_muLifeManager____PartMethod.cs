@@ -49,7 +49,6 @@ public class PS_muLifeManager____PartMethod : PS_PartMethod_Run
 	void create(PSMU_LifeManager__RegRequest _request)
 	{
 		GameObject aPrefab = get_Prefab(_request.Tag, _request.Name);
-		if (aPrefab == null)	return;
 
 		GameObject aObj = (GameObject)Object.Instantiate(aPrefab, _request.Position, Quaternion.Euler(_request.Euler));
 		aObj.transform.localScale = _request.Scale;

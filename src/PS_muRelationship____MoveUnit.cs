@@ -12,9 +12,7 @@ public class PS_muRelationship____MoveUnit : MoveUnit
 		PS_muRelationship____MoveUnit aTop = this;
 		while (aTop.Ownership.myOwner != null)
 		{
-			PS_muRelationship____MoveUnit aOwner = aTop.Ownership.myOwner.GetComponent<PS_muRelationship____MoveUnit>();
-			if (aOwner == null)	break;
-			aTop = aOwner;
+			aTop = aTop.Ownership.myOwner.GetComponent<PS_muRelationship____MoveUnit>();
 		}
 		return aTop;
 	}

@@ -54,7 +54,7 @@ public class PS_muRelationship____PartMethod : PS_PartMethod, PS_muLifeManager__
 		return null;
 	}
 
-	/// <summary> The live enemy units of _me between the two radii around its position + _offset (only top units when _onlyTop). </summary>
+	/// <summary> The live top enemy units of _me between the two radii around its position + _offset. </summary>
 	public PS_muRelationship____MoveUnit[] get_AllEnemies(PS_muRelationship____MoveUnit _me, Vector3 _offset, float _nearRadius, float _searchRadius, bool _onlyTop)
 	{
 		Vector3 aCenter = _me.Position + _offset;
@@ -63,7 +63,7 @@ public class PS_muRelationship____PartMethod : PS_PartMethod, PS_muLifeManager__
 		foreach (PS_muRelationship____MoveUnit aUnit in Units)
 		{
 			if (aUnit == null || !aUnit.gameObject.activeInHierarchy)	continue;
-			if (_onlyTop && aUnit.Ownership.myOwner != null)	continue;
+			if (aUnit.Ownership.myOwner != null)	continue;
 			if (!checkEnemy(_me, aUnit))	continue;
 
 			float aDis = Vector3.Distance(aCenter, aUnit.Position);

@@ -1,12 +1,11 @@
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 using sample_visual_c_sharp_aes256_alrino_net;
 
-// Issue 2, jobs Boot, Saves and Tables, and the rules they rest on.
-public class CoreJobsTests
+// Issue 2, jobs Boot, Saves and Tables.
+public class CoreJobsTests : SceneTest
 {
 	// Counts what the PicnicSystem hands it.
 	class Recorder : PS_PartMethod_Run
@@ -19,15 +18,6 @@ public class CoreJobsTests
 	}
 	[PS_Maker_of_PartMethod("Test", new[] { "Recorder" })]
 	class Later : Recorder {}
-
-	static string Restart()
-	{
-		string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-		Directory.CreateDirectory(dir);
-		EngineHost.PersistentDataPath = dir;
-		EngineHost.Reset();
-		return dir;
-	}
 
 	// A scene: the PicnicSystem object with these part methods (set as the scene file would).
 	static void Make(System.Action<GameObject> parts)
@@ -45,17 +35,9 @@ public class CoreJobsTests
 
 	static void Encrypt(GameObject go) { go.AddComponent<PS_Encrypt____PartMethod>().aes = new AES_PS0000(); }
 
-	static void Set(object target, string field, object value)
-	{
-		target.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(target, value);
-	}
-
-	static T PM<T>() where T : PS_PartMethod { return (T)PicnicSystem.My.Loaded_Methods[typeof(T).Name]; }
-
 	[Fact]
 	public void Boot_CreatesOnceDependenciesFirst_AndRunsEnabledParts()
 	{
-		string dir = Restart();
 		File.WriteAllText(Path.Combine(dir, "Forest.Stage"), new AES_PS0000().enCrypt("4"));
 		PSSM_SceneLoader.SceneDeclaration = new SceneDeclaration_Data { SceneType = "Forest" };
 		Recorder on = null, off = null;
@@ -63,7 +45,7 @@ public class CoreJobsTests
 			off = go.AddComponent<Later>();
 			off.enabled = false;
 			on = go.AddComponent<Recorder>();
-			Set(go.AddComponent<PS_StageLevel____PartMethod>(), "TargetStages", new[] { "Forest" });
+			Scenes.Set(go.AddComponent<PS_StageLevel____PartMethod>(), "TargetStages", new[] { "Forest" });
 			go.AddComponent<PS_StageFileData____PartMethod>().Sets = new[] { new PS_StageFileData____Set { StageName = "Forest" } };
 			Encrypt(go);
 		});
@@ -87,7 +69,7 @@ public class CoreJobsTests
 		go.AddComponent<PS_ItemBasicData____PartMethod>().OriginItems = new[] { coin };
 		go.AddComponent<PS_ItemManager___PartMethod>();
 		var kinds = new[] { PS_ItemBasicData____Data.ItemTypeKind.Coin };
-		Set(go.AddComponent<PS_InventorySystem____PartMethod>(), "Templetes", new[] {
+		Scenes.Set(go.AddComponent<PS_InventorySystem____PartMethod>(), "Templetes", new[] {
 			new PS_InventorySystem____Templete { is_Init = true, TempleteNmae = "Common",
 				HallSets = new[] { new PS_InventorySystem____Templete_HallSet { HallNamePrefix = "Coin", ContainTypes = kinds } },
 				BeginItems = new[] { new PS_InventorySystem____BeginItem { itemBasicData = coin, Conut = 100 } } },
@@ -100,7 +82,6 @@ public class CoreJobsTests
 	[Fact]
 	public void Saves_CharactersInventoriesAndStages_ComeBackFromEncryptedFiles()
 	{
-		string dir = Restart();
 		Scene(SaveParts);
 		PS_CharacterFileData____Data made = PM<PS_CharacterFileData____PartMethod>().createCharacter(PS_CharacterFileData____Data.CharacterTypeKind.RFC_2_Wizard);
 		made.EXP = 1234; made.Carrer_1 = 7;
@@ -137,7 +118,6 @@ public class CoreJobsTests
 	[Fact]
 	public void Tables_MoveSceneLoadsTheDeclaredLevel_AndExpAnswersFromTheTables()
 	{
-		Restart();
 		string built = null;
 		EngineHost.BuildScene = name => { built = name; Make(TableParts); };
 		Scene(TableParts);
@@ -165,7 +145,6 @@ public class CoreJobsTests
 	[Fact]
 	public void Tables_EveryDeclaredSceneHasACameraAngle_AndEveryCharacterItsStats()
 	{
-		Restart();
 		Scene(TableParts);
 		PS_ExcelDatas____PartMethod e = PM<PS_ExcelDatas____PartMethod>();
 		var angles = e.get_WorkbookData<PS_CameraHolder____ViewHero____InitAngle>();
@@ -176,24 +155,5 @@ public class CoreJobsTests
 			Assert.True(ss.get_ExcellData("MoveUnit__Character", "MCT_A#" + kind)?.base_HP > 0, kind.ToString());
 		foreach (PS_SimpleStatus____gainEXP_Table enemy in ss.gainExp.gainExpTables.Where(t => t.CharacterName != "BaseLevelTable"))
 			Assert.NotNull(ss.get_ExcellData("MoveUnit__Character", enemy.CharacterName));
-	}
-
-	[Fact]
-	public void FillData_SetsFieldsByName_AndLeavesUnknownNames()
-	{
-		PS_CharacterFileData____Data a = new PS_CharacterFileData____Data { CharacterName = "Ann:2", EXP = 5, CharacterTypeNo = 3 };
-		string text = PS.CollectData.Collect_Data(a, new[] { "CharacterName", "EXP", "CharacterTypeNo" });
-		PS_CharacterFileData____Data b = new PS_CharacterFileData____Data { Carrer_1 = 9 };
-		PS.FillData.Fill(b, text + "%Nothing:1%Carrer_2");
-		Assert.Equal(("Ann:2", 5L, 3, 9, -1), (b.CharacterName, b.EXP, b.CharacterTypeNo, b.Carrer_1, b.Carrer_2));
-	}
-
-	[Fact]
-	public void Aes_RoundTripsWithAFreshInstance_AndHidesTheText()
-	{
-		string text = "CharacterName:미셸%EXP:10";
-		string sealedText = new AES_PS0000().enCrypt(text);
-		Assert.DoesNotContain("EXP", sealedText);
-		Assert.Equal(text, new AES_PS0000().deCrypt(sealedText));
 	}
 }

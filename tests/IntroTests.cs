@@ -1,42 +1,19 @@
 // The jobs of the intro scene RFC_Init, driven through the scene the example builds, as a player clicks.
-using System;
 using System.IO;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.Advertisements;
 using Xunit;
 using Kind = PS_CharacterFileData____Data.CharacterTypeKind;
 
-public class IntroTests : IDisposable
+public class IntroTests : SceneTest
 {
 	const int Potion = 7, Knuckle = 4;	// the base inventory's halls: gold, a weapon of each kind, potions
-	readonly string dir = Path.Combine(Path.GetTempPath(), "rfc-intro-" + Guid.NewGuid().ToString("N"));
-
-	public IntroTests()
-	{
-		EngineHost.Reset();
-		Advertisement.Reset();
-		EngineHost.PersistentDataPath = dir;
-		EngineHost.ScreenWidth = 1280; EngineHost.ScreenHeight = 720;
-		PSSM_SceneLoader.next_SceneDeclaration = null;
-		PS_SupporterLoader____PartMethod.SupporterIndex = -1;
-		Scenes.AdsGameId = "1000000";
-		Host.Setup();
-	}
-
-	public void Dispose() { EngineHost.Reset(); Directory.Delete(dir, true); }
 
 	static void Start() { Host.Start(); }
 	static void Restart() { EngineHost.LoadLevel(Scenes.Intro); EngineHost.Step(10); }
-	static void Do(string command) { Assert.True(Host.Command(command, TextWriter.Null)); }
-	static void Click(string name) { Assert.NotNull(EngineHost.Find(name)); Do("click " + name); }
-	static string Text(string name) { return EngineHost.Find(name).GetComponent<UILabel>().text; }
 	static string Sprite(string name) { return EngineHost.Find(name).GetComponent<UISprite>().spriteName; }
-	static bool Shown(string name) { return EngineHost.Find(name) != null; }
-	static T PM<T>() where T : PS_PartMethod { return (T)PicnicSystem.My.Loaded_Methods[typeof(T).Name]; }
 	static PS_ItemManager___Item Gold() { return PM<PS_InventorySystem____PartMethod>().get_havedHolder(0, 0).Contained_Item; }
 	static PS_ItemManager___Item Hall(int i) { return PM<PS_InventorySystem____PartMethod>().get_Inventory("BaseInventory_1").HallList[i].Contained_Item; }
-	static void NoErrors() { Assert.Empty(EngineHost.Errors); }
 
 	static void OpenHall(int hall)
 	{
@@ -231,18 +208,19 @@ public class IntroTests : IDisposable
 		NoErrors();
 	}
 
-	[Theory]
-	[InlineData("0")]
-	[InlineData("6")]
-	public void Sell_QuantityOfZeroOrAboveTheCount_IsIgnored(string qty)
+	[Fact]
+	public void Sell_QuantityOfZeroOrAboveTheCount_IsIgnored()
 	{
 		Start();
 		OpenHall(Potion);
 		Click("sellButton");
-		Do("input Input_Qty " + qty);
-		Click("NGUI_Sell_Panel/Button_Done");
-		Assert.Equal((1000L, 5L), (Gold().Count, Hall(Potion).Count));
-		Assert.True(Shown("NGUI_Sell_Panel"));
+		foreach (string qty in new[] { "0", "6" })
+		{
+			Do("input Input_Qty " + qty);
+			Click("NGUI_Sell_Panel/Button_Done");
+			Assert.Equal((1000L, 5L), (Gold().Count, Hall(Potion).Count));
+			Assert.True(Shown("NGUI_Sell_Panel"));
+		}
 		NoErrors();
 	}
 

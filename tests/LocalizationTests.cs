@@ -1,10 +1,9 @@
-using System.IO;
 using UnityEngine;
 using Xunit;
 
 // Issue 2, Localization: registered labels show the table's text in Language, follow
 // reLocalization, and the language is remembered in PlayerPrefs across a restart.
-public class LocalizationTests
+public class LocalizationTests : SceneTest
 {
 	// A scene: the PicnicSystem object with the localization part method.
 	static PS_NGUI_Localization____PartMethod Scene()
@@ -12,7 +11,7 @@ public class LocalizationTests
 		EngineHost.Build(() => new GameObject("PicnicSystem").AddComponent<PicnicSystem>().gameObject
 			.AddComponent<PS_NGUI_Localization____PartMethod>());
 		EngineHost.Step();
-		return (PS_NGUI_Localization____PartMethod)PicnicSystem.My.Loaded_Methods[typeof(PS_NGUI_Localization____PartMethod).Name];
+		return PM<PS_NGUI_Localization____PartMethod>();
 	}
 
 	static UILabel Label(GameObject panel, string name, string text)
@@ -24,18 +23,9 @@ public class LocalizationTests
 		return label;
 	}
 
-	static void Restart()
-	{
-		string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-		Directory.CreateDirectory(dir);
-		EngineHost.PersistentDataPath = dir;
-		EngineHost.Reset();
-	}
-
 	[Fact]
 	public void RegisteredLabelsFollowTheLanguageAndItIsRemembered()
 	{
-		Restart();
 		PS_NGUI_Localization____PartMethod local = Scene();
 		GameObject panel = new GameObject("NGUI_ExitWindow_Panel");
 		UILabel exit = Label(panel, "exitButton", "");

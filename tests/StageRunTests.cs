@@ -3,28 +3,12 @@ using System;
 using System.IO;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.Advertisements;
 using Xunit;
 using sample_visual_c_sharp_aes256_alrino_net;
 
-public class StageRunTests : IDisposable
+public class StageRunTests : SceneTest
 {
 	const int GoldID = 0, PotionID = 7;
-	readonly string dir = Path.Combine(Path.GetTempPath(), "rfc-run-" + Guid.NewGuid().ToString("N"));
-
-	public StageRunTests()
-	{
-		EngineHost.Reset();
-		Advertisement.Reset();
-		EngineHost.PersistentDataPath = dir;
-		EngineHost.ScreenWidth = 1280; EngineHost.ScreenHeight = 720;
-		PSSM_SceneLoader.next_SceneDeclaration = null;
-		PS_SupporterLoader____PartMethod.SupporterIndex = -1;
-		Scenes.AdsGameId = "1000000";
-		Host.Setup();
-	}
-
-	public void Dispose() { EngineHost.Reset(); Directory.Delete(dir, true); }
 
 	// RFC_Init, Play, then Alone (or Together); then through the field's gate to the boss when asked
 	static void Enter(string how = "Button_Alone", bool boss = false)
@@ -58,25 +42,9 @@ public class StageRunTests : IDisposable
 		EngineHost.Step(Host.AfterCommand);
 	}
 
-	static void Do(string command) { Assert.True(Host.Command(command, TextWriter.Null)); }
-	static void Click(string name) { Assert.NotNull(EngineHost.Find(name)); Do("click " + name); }
-	static T PM<T>() where T : PS_PartMethod { return (T)PicnicSystem.My.Loaded_Methods[typeof(T).Name]; }
 	static bool Ready() { return Player() != null && SS(Player()) != null && SS(Player()).PlayData.HP > 0; }
-	static GameObject Player() { PS_cLoader_fSS____CtrlCharacter c = PS_cLoader_fSS____PartMethod.My == null ? null : PS_cLoader_fSS____PartMethod.My.FindCtrlCharacter(); return c == null ? null : c.gameObject; }
-	static PS_SimpleStatus____MoveUnit SS(GameObject g) { return g.GetComponent<PS_SimpleStatus____MoveUnit>(); }
-	static PS_ParallelPlanner____MoveUnit PP(GameObject g) { return g.GetComponent<PS_ParallelPlanner____MoveUnit>(); }
-	static GameObject Live(string name) { return EngineHost.LiveObjects.FirstOrDefault(g => g.name == name); }
-	static bool Shown(string name) { return EngineHost.Find(name) != null; }
 	static PS_VirtualKeyInput____ButtonBaseType Button(string name) { return PM<PS_VirtualKeyInput____PartMethod>().get_Button(name); }
 	static long Count(int id) { PS_InventorySystem____InventoryHall h = PM<PS_InventorySystem____PartMethod>().get_havedHolder(id, 0); return h == null ? 0 : h.Contained_Item.Count; }
-	static void NoErrors() { Assert.Empty(EngineHost.Errors); }
-
-	static int Until(Func<bool> done, int max = 900)
-	{
-		for (int i = 0; i < max; i++) { if (done()) { return i; } EngineHost.Step(); }
-		Assert.Fail("not within " + max + " frames");
-		return max;
-	}
 
 	// every hall that could take an item holds something, full stacks
 	static void FillBag()
@@ -172,7 +140,7 @@ public class StageRunTests : IDisposable
 		SS(Player()).SkilledData.Exp = 33;
 		SS(Player()).PlayData.HP = 0;
 		Until(() => Shown("NGUI_Revive_Panel/Button_Revive"), 3);
-		Assert.Equal("Watch an ad to revive?", EngineHost.Find("NGUI_Revive_Panel/Message").GetComponent<UILabel>().text);
+		Assert.Equal("Watch an ad to revive?", Text("NGUI_Revive_Panel/Message"));
 		Assert.Equal(33, PM<PS_CharacterFileData____PartMethod>().get_Characters()[0].EXP);
 		Click("Button_Return");
 		Assert.Equal(Scenes.Intro, Application.loadedLevelName);
@@ -242,7 +210,7 @@ public class StageRunTests : IDisposable
 		Assert.InRange(Count(GoldID) - gold, 500, 1000);
 		Assert.InRange(Count(PotionID) - potions, 2, 4);
 		Assert.Equal("Icon_Gold", EngineHost.Find("ItemIcons_0").GetComponent<UISprite>().spriteName);
-		Assert.Equal((Count(GoldID) - gold).ToString(), EngineHost.Find("ItemCountLebels_0").GetComponent<UILabel>().text);
+		Assert.Equal((Count(GoldID) - gold).ToString(), Text("ItemCountLebels_0"));
 		Assert.False(Shown("WarningLabelPanels_0"));
 		Assert.Contains(EngineHost.LiveObjects, g => g.name == "Sound_StageClear(Clone)");
 		Click("ButtonGet");
@@ -269,7 +237,7 @@ public class StageRunTests : IDisposable
 		SS(Live("Enemy_SlimeKing")).PlayData.HP = 0;
 		Until(() => Shown("ButtonGet"), 3);
 		Click("ButtonGet");
-		Assert.Equal("Watch an ad to get a new friend?", EngineHost.Find("NGUI_NewCharacter_Panel/Message").GetComponent<UILabel>().text);
+		Assert.Equal("Watch an ad to get a new friend?", Text("NGUI_NewCharacter_Panel/Message"));
 		Click("Button_Together");
 		Until(() => Application.loadedLevelName == Scenes.Intro, 3);
 		EngineHost.Step(3);
@@ -324,7 +292,7 @@ public class StageRunTests : IDisposable
 		Enter();
 		Away();
 		Vector3 d = Player().transform.position - Camera.main.transform.position;
-		Assert.Equal(5f, new Vector2(d.x, d.z).magnitude, 2);
+		Assert.Equal(5f, new Vector3(d.x, 0, d.z).magnitude, 2);
 		Assert.Equal(-1.2f, d.y, 2);
 		Assert.Equal(45f, Yaw(), 1);
 		Do("key Q");
@@ -419,7 +387,7 @@ public class StageRunTests : IDisposable
 	public void VersionLabel_OnTheIntro_ShowsGameNameVersionAndPlatform()
 	{
 		Host.Start();
-		Assert.Equal("RFC Ver.1 (Android)", EngineHost.Find("NGUI_version_Panel/Version_Label").GetComponent<UILabel>().text);
+		Assert.Equal("RFC Ver.1 (Android)", Text("NGUI_version_Panel/Version_Label"));
 	}
 
 	[Fact]

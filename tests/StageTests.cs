@@ -3,26 +3,11 @@ using System;
 using System.IO;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.Advertisements;
 using Xunit;
 using sample_visual_c_sharp_aes256_alrino_net;
 
-public class StageTests : IDisposable
+public class StageTests : SceneTest
 {
-	readonly string dir = Path.Combine(Path.GetTempPath(), "rfc-stage-" + Guid.NewGuid().ToString("N"));
-
-	public StageTests()
-	{
-		EngineHost.Reset();
-		Advertisement.Reset();
-		EngineHost.PersistentDataPath = dir;
-		PSSM_SceneLoader.next_SceneDeclaration = null;
-		PS_SupporterLoader____PartMethod.SupporterIndex = -1;
-		Host.Setup();
-	}
-
-	public void Dispose() { EngineHost.Reset(); Directory.Delete(dir, true); }
-
 	// RFC_Init, then Play, Alone; edit changes Michelle's file first
 	static void Enter(Action<PS_CharacterFileData____Data> edit = null)
 	{
@@ -39,24 +24,9 @@ public class StageTests : IDisposable
 		EngineHost.Step(2);
 	}
 
-	static void Do(string command) { Assert.True(Host.Command(command, TextWriter.Null)); }
-	static void Click(string name) { Assert.NotNull(EngineHost.Find(name)); Do("click " + name); }
-	static T PM<T>() where T : PS_PartMethod { return (T)PicnicSystem.My.Loaded_Methods[typeof(T).Name]; }
-	static GameObject Player() { PS_cLoader_fSS____CtrlCharacter c = PS_cLoader_fSS____PartMethod.My.FindCtrlCharacter(); return c == null ? null : c.gameObject; }
 	static GameObject[] Enemies() { return EngineHost.LiveObjects.Where(g => g.name == "Enemy_Slime").ToArray(); }
 	static GameObject Nearest() { return Enemies().OrderBy(e => Vector3.Distance(e.transform.position, Player().transform.position)).First(); }
-	static PS_SimpleStatus____MoveUnit SS(GameObject g) { return g.GetComponent<PS_SimpleStatus____MoveUnit>(); }
-	static PS_ParallelPlanner____MoveUnit PP(GameObject g) { return g.GetComponent<PS_ParallelPlanner____MoveUnit>(); }
 	static string Plan(GameObject g) { return PP(g).RunningPlan == null ? null : PP(g).LatelyPlan.name; }
-	static GameObject Live(string name) { return EngineHost.LiveObjects.FirstOrDefault(g => g.name == name); }
-	static void NoErrors() { Assert.Empty(EngineHost.Errors); }
-
-	static int Until(Func<bool> done, int max = 900)
-	{
-		for (int i = 0; i < max; i++) { if (done()) { return i; } EngineHost.Step(); }
-		Assert.Fail("not within " + max + " frames");
-		return max;
-	}
 
 	// waits for the nearest slime to come, holds Z until it is hit once (by Attack_1), lets Z go; returns the slime
 	static GameObject HitOne(string key = "Z")
@@ -72,7 +42,6 @@ public class StageTests : IDisposable
 	[Fact]
 	public void StageEntry_CarriesTheDeclaration_LoadsAssetsLevelSoundAndCameraAngle()
 	{
-		Directory.CreateDirectory(dir);
 		File.WriteAllText(Path.Combine(dir, "Forest.Stage"), new AES_PS0000().enCrypt("3"));
 		Enter();
 		Assert.Equal("RFC_Forest_Field", Application.loadedLevelName);
@@ -190,7 +159,7 @@ public class StageTests : IDisposable
 		Do("key Z");
 		Until(() => SS(e).PlayData.HP < 5);
 		Assert.Equal(0, SS(e).PlayData.HP);
-		Assert.Equal("5", EngineHost.Find("NGUI_Damage_Panel/Damage_Label").GetComponent<UILabel>().text);
+		Assert.Equal("5", Text("NGUI_Damage_Panel/Damage_Label"));
 		NoErrors();
 	}
 
@@ -201,7 +170,7 @@ public class StageTests : IDisposable
 		GameObject e = HitOne();
 		int damage = SS(e).PlayData.maxHP - SS(e).PlayData.HP;
 		float before = Vector3.Distance(e.transform.position, Player().transform.position);
-		Assert.Equal(damage.ToString(), EngineHost.Find("NGUI_Damage_Panel/Damage_Label").GetComponent<UILabel>().text);
+		Assert.Equal(damage.ToString(), Text("NGUI_Damage_Panel/Damage_Label"));
 		Assert.NotNull(Live("Effect_Hit(Clone)"));
 		Assert.Contains(AudioSource.Played, s => s.clip.name == "Sound_Hit");
 		Assert.Equal(Player().GetComponent<PS_muRelationship____MoveUnit>(), e.GetComponent<PS_Targeter____MoveUnit>().lastAttacker);

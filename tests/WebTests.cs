@@ -1,30 +1,20 @@
 // The web jobs (notice, notice files, recommendation), driven through the intro scene the example builds,
 // against the stand-in servers it starts.
 using System;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class WebTests : IDisposable
+public class WebTests : SceneTest
 {
 	const string Recommand = "POST /RecommandGame/RecommandGame.php ", Dead = "http://127.0.0.1:1";
-	readonly string dir = Path.Combine(Path.GetTempPath(), "rfc-web-" + Guid.NewGuid().ToString("N"));
 
-	public WebTests()
-	{
-		EngineHost.Reset();
-		EngineHost.PersistentDataPath = dir;
-		EngineHost.ScreenWidth = 1280; EngineHost.ScreenHeight = 720;
-		PS_Notice_Network____PartMethod.ListDatas = PS_Notice_Network____PartMethod.DetailData = string.Empty;
-		Host.Setup();
-	}
+	public WebTests() { PS_Notice_Network____PartMethod.ListDatas = PS_Notice_Network____PartMethod.DetailData = string.Empty; }
 
-	public void Dispose()
+	public override void Dispose()
 	{
-		EngineHost.Reset();
+		base.Dispose();
 		if (WebScene.Base != null) { Environment.SetEnvironmentVariable("http_proxy", WebScene.Base); }
-		Directory.Delete(dir, true);
 	}
 
 	// loads RFC_Init as the host does; 'before' sets what a test changes in the scene before its first frame
@@ -34,12 +24,8 @@ public class WebTests : IDisposable
 		before?.Invoke();
 		EngineHost.Step(10);
 	}
-	static void Do(string command) { Assert.True(Host.Command(command, TextWriter.Null)); }
 	static T Widget<T>(string name) where T : Component { return EngineHost.Find(name).GetComponent<T>(); }
-	static bool Shown(string name) { return EngineHost.Find(name) != null; }
-	static T PM<T>() where T : PS_PartMethod { return (T)PicnicSystem.My.Loaded_Methods[typeof(T).Name]; }
 	static string[] Requests(string start) { lock (GameServers.Requests) { return GameServers.Requests.Where(r => r.StartsWith(start)).ToArray(); } }
-	static void NoErrors() { Assert.Empty(EngineHost.Errors); }
 
 	[Fact]
 	public void Notice_PostsLanguageAndOS_ShowsThePickedNotice_ButtonOpensItsLink()
@@ -50,7 +36,7 @@ public class WebTests : IDisposable
 		Assert.Equal(asked + 1, Requests("POST /InGame_Notice/InGameNotice.php").Length);
 		Assert.Contains("OS=Android", request);
 		Assert.Contains("Language=English", request);
-		Assert.Equal("Version 1.1 is out.\nNew swords are waiting in the shop.", Widget<UILabel>("noticeLabel").text);
+		Assert.Equal("Version 1.1 is out.\nNew swords are waiting in the shop.", Text("noticeLabel"));
 		Assert.Equal(0, Widget<UILabel>("noticeLabel").spacingX);
 		Assert.NotNull(Widget<UITexture>("noticeTexture").mainTexture);
 		Assert.Equal(1f, Widget<UISprite>("ButtonSprite").alpha);
@@ -61,7 +47,7 @@ public class WebTests : IDisposable
 		PlayerPrefs.SetString("Language", "Korean");
 		Start(() => PM<PSN_Notice____PartMethod>().wish_Index = 0);
 		Assert.Contains("Language=Korean", Requests("POST /InGame_Notice/InGameNotice.php").Last());
-		Assert.StartsWith("주말 이벤트", Widget<UILabel>("noticeLabel").text);
+		Assert.StartsWith("주말 이벤트", Text("noticeLabel"));
 		Assert.Equal(1, Widget<UILabel>("noticeLabel").spacingX);
 		Assert.Equal(4, Widget<UILabel>("noticeLabel").spacingY);
 		NoErrors();
@@ -73,7 +59,7 @@ public class WebTests : IDisposable
 		// nothing listens there, and requests go through http_proxy: point both at it
 		Environment.SetEnvironmentVariable("http_proxy", Dead);
 		Start(() => PM<PSN_Notice____PartMethod>().LinkPath = Dead + "/InGame_Notice/InGameNotice.php");
-		Assert.Equal(string.Empty, Widget<UILabel>("noticeLabel").text);
+		Assert.Equal(string.Empty, Text("noticeLabel"));
 		Assert.Null(Widget<UITexture>("noticeTexture").mainTexture);
 		Assert.Equal(0f, Widget<UISprite>("ButtonSprite").alpha);
 		NoErrors();
@@ -84,13 +70,13 @@ public class WebTests : IDisposable
 	{
 		int asked = Requests("GET /ingameNotice/PS_FileList.txt").Length;
 		Start();
-		Assert.Equal(string.Empty, Widget<UILabel>("ListLabel").text);
+		Assert.Equal(string.Empty, Text("ListLabel"));
 		Do("click ListButton");
-		Assert.Equal("Event_Weekend\nUpdate_1_1", Widget<UILabel>("ListLabel").text);
+		Assert.Equal("Event_Weekend\nUpdate_1_1", Text("ListLabel"));
 
 		Do("input FileName Event_Weekend");
 		Do("click OpenButton");
-		Assert.Equal("Weekend event: double gold in every stage, Saturday and Sunday.", Widget<UILabel>("DetailLabel").text);
+		Assert.Equal("Weekend event: double gold in every stage, Saturday and Sunday.", Text("DetailLabel"));
 		Assert.Equal("Weekend event: double gold in every stage, Saturday and Sunday.", PS_Notice_Network____PartMethod.DetailData);
 		Assert.Equal(1, Widget<UITexture>("Picture").mainTexture.width);
 

@@ -32,7 +32,7 @@ namespace UnityEngine.Advertisements
 			if (options != null && options.resultCallback != null) options.resultCallback(result);
 		}
 
-		// host and tests: back to not initialized
-		public static void Reset() { gameId = null; isInitialized = false; }
+		// EngineHost.Reset: back to not initialized
+		internal static void Reset() { gameId = null; isInitialized = false; }
 	}
 }

@@ -75,8 +75,8 @@ public class UIButton : MonoBehaviour
 
 public class EventDelegate
 {
-	public MonoBehaviour target;
-	public string methodName;
+	readonly MonoBehaviour target;
+	readonly string methodName;
 
 	public EventDelegate(MonoBehaviour target, string methodName) { this.target = target; this.methodName = methodName; }
 

@@ -37,29 +37,18 @@ public static class GameServers
 		"iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mP8z8BQDwAEhQGAhKmMIQAAAABJRU5ErkJggg==");
 	#endregion
 
-	static TcpListener listener;
 	/// <summary> "METHOD path form" of every request served since Start, in order </summary>
 	public static readonly List<string> Requests = new List<string>();
 
-	/// <summary> starts on 127.0.0.1 (port 0: a free one) and returns the base URL, e.g. http://127.0.0.1:5000 </summary>
-	public static string Start(int port = 0)
+	/// <summary> starts on a free port of 127.0.0.1 and returns the base URL, e.g. http://127.0.0.1:5000 </summary>
+	public static string Start()
 	{
-		Stop();
-		lock (Requests) Requests.Clear();
-		TcpListener l = listener = new TcpListener(IPAddress.Loopback, port);
+		TcpListener l = new TcpListener(IPAddress.Loopback, 0);
 		l.Start();
 		new Thread(() => {
-			try { while (true) { TcpClient c = l.AcceptTcpClient(); ThreadPool.QueueUserWorkItem(_ => Serve(c)); } }
-			catch (SocketException) { }
-			catch (ObjectDisposedException) { }
+			while (true) { TcpClient c = l.AcceptTcpClient(); ThreadPool.QueueUserWorkItem(_ => Serve(c)); }
 		}) { IsBackground = true }.Start();
 		return "http://127.0.0.1:" + ((IPEndPoint)l.LocalEndpoint).Port;
-	}
-
-	public static void Stop()
-	{
-		if (listener != null) listener.Stop();
-		listener = null;
 	}
 
 	static void Serve(TcpClient client)

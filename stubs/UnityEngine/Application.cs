@@ -32,7 +32,6 @@ namespace UnityEngine
 		internal const float Step = 1f / 30;
 		public static float timeScale = 1;
 		public static float deltaTime => Step * timeScale;
-		public static float time { get; internal set; }
 		public static float timeSinceLevelLoad { get; internal set; }
 		public static int frameCount { get; internal set; }
 	}

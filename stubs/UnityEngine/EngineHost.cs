@@ -12,7 +12,7 @@ namespace UnityEngine
 	{
 		public static Action<string> BuildScene;
 		public static int ScreenWidth = Setting("SCREEN_WIDTH", 1280), ScreenHeight = Setting("SCREEN_HEIGHT", 720);
-		public static Dictionary<string, int> Layers = new Dictionary<string, int> { ["Default"] = 0, ["TransparentFX"] = 1, ["Ignore Raycast"] = 2, ["Water"] = 4, ["UI"] = 5 };
+		public static Dictionary<string, int> Layers = new Dictionary<string, int> { ["Default"] = 0 };
 		public static bool QuitRequested;
 		public static List<string> OpenedURLs = new List<string>();
 		// exceptions thrown by messages and coroutines (logged and skipped, as Unity does)
@@ -50,8 +50,9 @@ namespace UnityEngine
 			Engine.objects.Clear(); Engine.destroyQueue.Clear(); Engine.coroutines.Clear(); Engine.touched.Clear();
 			Application.level = ""; Application.pendingLevel = null;
 			Input.held.Clear(); Input.pressed.Clear(); Input.touchList = new Touch[0];
+			Advertisements.Advertisement.Reset();
 			GUI.clicked = GUI.typed = null;
-			Time.timeScale = 1; Time.time = Time.timeSinceLevelLoad = 0; Time.frameCount = 0;
+			Time.timeScale = 1; Time.timeSinceLevelLoad = 0; Time.frameCount = 0;
 			QuitRequested = false; OpenedURLs.Clear(); Errors.Clear();
 			Physics.ignored = new bool[32, 32]; Physics.touching.Clear();
 			AudioSource.Played.Clear(); AudioListener.volume = 1;
@@ -65,7 +66,7 @@ namespace UnityEngine
 		}
 		public static void Touch(Vector2 position)
 		{
-			Input.touchList = new[] { new Touch { position = position, phase = Input.touchList.Length == 0 ? TouchPhase.Began : TouchPhase.Moved } };
+			Input.touchList = new[] { new Touch { position = position } };
 		}
 		public static void Untouch() { Input.touchList = new Touch[0]; }
 		public static void ClickGUIButton(string text) { GUI.clicked = text; }
@@ -208,7 +209,7 @@ namespace UnityEngine
 		internal static void Frame()
 		{
 			Time.frameCount++;
-			Time.time += Time.deltaTime; Time.timeSinceLevelLoad += Time.deltaTime;
+			Time.timeSinceLevelLoad += Time.deltaTime;
 			Each("Start", false);
 			Physics.Step();
 			Each("Update", true);

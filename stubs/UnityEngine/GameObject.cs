@@ -16,7 +16,6 @@ namespace UnityEngine
 		internal readonly int serial = Engine.Serial();
 		internal readonly List<Component> components = new List<Component>();
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -29,7 +28,6 @@ namespace UnityEngine
 		internal bool Live => !destroyed && !IsPrefab;
 		public bool activeSelf => activeSelf_;
 		public bool activeInHierarchy => activeSelf_ && (transform.parent_ == null || transform.parent_.gameObject.activeInHierarchy);
-		public GameObject gameObject => this;
 
 		public void SetActive(bool value)
 		{
@@ -51,7 +49,6 @@ namespace UnityEngine
 		}
 
 		public T GetComponent<T>() { return components.OfType<T>().FirstOrDefault(); }
-		public Component GetComponent(Type type) { return components.FirstOrDefault(type.IsInstanceOfType); }
 		public T[] GetComponents<T>() { return components.OfType<T>().ToArray(); }
 		public T GetComponentInChildren<T>() { return GetComponentsInChildren<T>(false).FirstOrDefault(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false)
@@ -65,8 +62,6 @@ namespace UnityEngine
 			if (!activeInHierarchy) return;
 			foreach (Component c in components.ToArray()) Engine.Call(c, methodName, value);
 		}
-
-		public static GameObject Find(string name) { return EngineHost.Find(name); }
 	}
 
 	public class Component : Object
@@ -77,11 +72,9 @@ namespace UnityEngine
 		public override string name { get => gameObject.name; set => gameObject.name = value; }
 		public string tag { get => gameObject.tag; set => gameObject.tag = value; }
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
 		public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
 		public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return gameObject.GetComponentsInChildren<T>(includeInactive); }
-		public void SendMessage(string methodName, object value = null) { gameObject.SendMessage(methodName, value); }
 	}
 
 	public class Behaviour : Component

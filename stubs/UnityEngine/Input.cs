@@ -6,18 +6,15 @@ namespace UnityEngine
 {
 	public enum KeyCode
 	{
-		None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
+		None = 0,
 		Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
 		A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
 		UpArrow = 273, DownArrow, RightArrow, LeftArrow,
 	}
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-
 	public struct Touch
 	{
 		public Vector2 position { get; internal set; }
-		public TouchPhase phase { get; internal set; }
 	}
 
 	public static class Input
@@ -26,15 +23,13 @@ namespace UnityEngine
 		internal static Touch[] touchList = new Touch[0];
 
 		public static bool GetKey(KeyCode key) { return held.Contains(key); }
-		public static bool GetKeyDown(KeyCode key) { return pressed.Contains(key); }
 		public static bool GetKeyDown(string name) { return pressed.Any(k => Name(k) == name); }
 		public static Touch[] touches => touchList.ToArray();
 
-		// Unity's key names: "a", "1", "up", "space", "return" ...
+		// Unity's key names: "a", "1" ...
 		static string Name(KeyCode k)
 		{
 			if (k >= KeyCode.Alpha0 && k <= KeyCode.Alpha9) return ((int)(k - KeyCode.Alpha0)).ToString();
-			if (k >= KeyCode.UpArrow && k <= KeyCode.LeftArrow) return k.ToString().Replace("Arrow", "").ToLowerInvariant();
 			return k.ToString().ToLowerInvariant();
 		}
 	}

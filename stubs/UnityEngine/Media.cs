@@ -35,10 +35,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class AudioClip : Object
-	{
-		public float length;
-	}
+	public class AudioClip : Object { }
 
 	public class AudioSource : Behaviour
 	{
@@ -57,25 +54,9 @@ namespace UnityEngine
 
 	public class Texture : Object
 	{
-		public virtual int width { get; set; }
-		public virtual int height { get; set; }
+		public int width { get; internal set; }
+		public int height { get; internal set; }
 	}
 
-	// holds the downloaded bytes; a PNG's size is read from its header
-	public class Texture2D : Texture
-	{
-		public readonly byte[] bytes;
-		public Texture2D(int width, int height) { this.width = width; this.height = height; }
-		internal Texture2D(byte[] data)
-		{
-			bytes = data;
-			if (data.Length >= 24 && data[1] == 'P' && data[2] == 'N' && data[3] == 'G')
-			{ width = data[16] << 24 | data[17] << 16 | data[18] << 8 | data[19]; height = data[20] << 24 | data[21] << 16 | data[22] << 8 | data[23]; }
-		}
-	}
-
-	public class AnimationClip : Object
-	{
-		public float length;
-	}
+	public class AnimationClip : Object { }
 }

@@ -20,16 +20,13 @@ namespace UnityEngine
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
 		public override bool Equals(object o) { return o == null ? !Alive(this) : ReferenceEquals(this, o); }
 		public override int GetHashCode() { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this); }
-		internal Object ShallowCopy() { return (Object)MemberwiseClone(); }
-		public override string ToString() { return name + " (" + GetType().Name + ")"; }
 
-		public static T Instantiate<T>(T original) where T : Object { return (T)Clone.Of(original); }
-		public static Object Instantiate(Object original) { return Clone.Of(original); }
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+		// the scripts clone prefabs (GameObjects) only
+		public static GameObject Instantiate(GameObject original) { return Clone.Of(original); }
+		public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
 		{
-			Object o = Clone.Of(original);
-			Transform t = o is GameObject g ? g.transform : (o as Component)?.transform;
-			if (t != null) { t.position = position; t.rotation = rotation; }
+			GameObject o = Clone.Of(original);
+			o.transform.position = position; o.transform.rotation = rotation;
 			return o;
 		}
 		public static void Destroy(Object o) { if (Alive(o)) Engine.destroyQueue.Add(o); }
@@ -38,18 +35,9 @@ namespace UnityEngine
 	// Unity's serializer as Instantiate uses it: serialized fields only, references into the copied hierarchy remapped.
 	static class Clone
 	{
-		public static Object Of(Object original)
+		public static GameObject Of(GameObject root)
 		{
-			if (original is GameObject g) return Hierarchy(g, null);
-			if (original is Component c) { var map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance); Hierarchy(c.gameObject, map); return map[c]; }
-			Object copy = original.ShallowCopy();
-			copy.name = original.name + "(Clone)";
-			return copy;
-		}
-
-		static GameObject Hierarchy(GameObject root, Dictionary<Object, Object> map)
-		{
-			map = map ?? new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
+			var map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
 			var pairs = new List<(Component, Component)>();
 			GameObject copy;
 			using (Engine.Building())

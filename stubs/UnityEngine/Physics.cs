@@ -8,8 +8,6 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		public bool isTrigger;
-		[SerializeField] bool m_Enabled = true;
-		public bool enabled { get => m_Enabled; set { m_Enabled = value; if (!value) Physics.Drop(); } }
 		// the shape as a segment a-b swept by a radius, in world space
 		internal virtual void Shape(out Vector3 a, out Vector3 b, out float r) { a = b = transform.position; r = 0; }
 		internal float Scale { get { Vector3 s = transform.lossyScale; return Math.Max(Math.Abs(s.x), Math.Max(Math.Abs(s.y), Math.Abs(s.z))); } }
@@ -26,21 +24,17 @@ namespace UnityEngine
 	{
 		public Vector3 center;
 		public float radius = 0.5f, height = 2;
-		public int direction = 1;
+		// upright, as the game's capsules are
 		internal override void Shape(out Vector3 a, out Vector3 b, out float r)
 		{
-			Vector3 axis = direction == 0 ? Vector3.right : direction == 2 ? Vector3.forward : Vector3.up;
 			float h = Math.Max(0, height / 2 - radius);
-			a = transform.TransformPoint(center - axis * h); b = transform.TransformPoint(center + axis * h); r = radius * Scale;
+			a = transform.TransformPoint(center - Vector3.up * h); b = transform.TransformPoint(center + Vector3.up * h); r = radius * Scale;
 		}
 	}
 
 	public struct RaycastHit
 	{
 		public Collider collider { get; internal set; }
-		public float distance { get; internal set; }
-		public Vector3 point { get; internal set; }
-		public Transform transform => collider.transform;
 	}
 
 	public static class LayerMask
@@ -53,24 +47,23 @@ namespace UnityEngine
 		internal static bool[,] ignored = new bool[32, 32];
 		internal static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
-		// as Unity: a collider turned off (its object deactivated, itself disabled or destroyed) leaves its pairs, so on again it enters anew
+		// as Unity: a collider turned off (its object deactivated or destroyed) leaves its pairs, so on again it enters anew
 		internal static void Drop() { touching.RemoveWhere(x => !On(x.Item1) || !On(x.Item2)); }
-		static bool On(Collider c) { return c && c.enabled && c.gameObject.activeInHierarchy; }
+		static bool On(Collider c) { return c && c.gameObject.activeInHierarchy; }
 
 		public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true) { ignored[layer1, layer2] = ignored[layer2, layer1] = ignore; }
 
-		static List<Collider> Active() { return EngineHost.LiveObjects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Collider>()).Where(c => c.enabled).ToList(); }
+		static List<Collider> Active() { return EngineHost.LiveObjects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Collider>()).ToList(); }
 
-		public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance = float.PositiveInfinity)
+		public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance)
 		{
 			Vector3 d = direction.normalized, end = origin + d * Math.Min(maxDistance, 1e6f);
 			var hits = new List<RaycastHit>();
 			foreach (Collider c in Active())
 			{
 				c.Shape(out Vector3 a, out Vector3 b, out float r);
-				if (c.gameObject.layer == 2 || Distance(origin, end, a, b, out Vector3 p, out _) > r) continue;
-				float along = Math.Max(0, Vector3.Dot(p - origin, d) - r);
-				hits.Add(new RaycastHit { collider = c, distance = along, point = origin + d * along });
+				if (Distance(origin, end, a, b) > r) continue;
+				hits.Add(new RaycastHit { collider = c });
 			}
 			return hits.ToArray();
 		}
@@ -87,7 +80,7 @@ namespace UnityEngine
 					if (p.gameObject == q.gameObject || ignored[p.gameObject.layer, q.gameObject.layer]) continue;
 					p.Shape(out Vector3 a1, out Vector3 b1, out float r1);
 					q.Shape(out Vector3 a2, out Vector3 b2, out float r2);
-					if (Distance(a1, b1, a2, b2, out _, out _) <= r1 + r2) now.Add((p, q));
+					if (Distance(a1, b1, a2, b2) <= r1 + r2) now.Add((p, q));
 				}
 			foreach (var (p, q) in now.Where(x => !touching.Contains(x)).ToList())
 			{
@@ -97,8 +90,8 @@ namespace UnityEngine
 			touching = now;
 		}
 
-		// closest distance between segments p1-q1 and p2-q2 (c1 on the first)
-		static float Distance(Vector3 p1, Vector3 q1, Vector3 p2, Vector3 q2, out Vector3 c1, out Vector3 c2)
+		// closest distance between segments p1-q1 and p2-q2
+		static float Distance(Vector3 p1, Vector3 q1, Vector3 p2, Vector3 q2)
 		{
 			Vector3 d1 = q1 - p1, d2 = q2 - p2, r = p1 - p2;
 			float a = Vector3.Dot(d1, d1), e = Vector3.Dot(d2, d2), f = Vector3.Dot(d2, r), s, t;
@@ -117,8 +110,7 @@ namespace UnityEngine
 					else if (t > 1) { t = 1; s = Mathf.Clamp01((b - c) / a); }
 				}
 			}
-			c1 = p1 + d1 * s; c2 = p2 + d2 * t;
-			return Vector3.Distance(c1, c2);
+			return Vector3.Distance(p1 + d1 * s, p2 + d2 * t);
 		}
 	}
 }

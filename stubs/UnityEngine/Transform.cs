@@ -15,24 +15,23 @@ namespace UnityEngine
 
 		internal Transform() { }
 
-		public Transform parent { get => parent_; set => SetParent(value); }
-		public void SetParent(Transform p, bool worldPositionStays = true)
+		// keeps the world position, rotation and scale, as Unity does
+		public Transform parent
 		{
-			Vector3 pos = position, scale = lossyScale;
-			Quaternion rot = rotation;
-			parent_?.children.Remove(this);
-			parent_ = p;
-			p?.children.Add(this);
-			if (worldPositionStays)
+			get => parent_;
+			set
 			{
+				Vector3 pos = position, scale = lossyScale;
+				Quaternion rot = rotation;
+				parent_?.children.Remove(this);
+				parent_ = value;
+				value?.children.Add(this);
 				position = pos; rotation = rot;
-				localScale = p == null ? scale : Vector3.Scale(scale, Inverse(p.lossyScale));
+				localScale = value == null ? scale : Vector3.Scale(scale, Inverse(value.lossyScale));
+				Engine.Activate(gameObject); // under an active parent an object wakes, under an inactive one it sleeps
 			}
-			Engine.Activate(gameObject); // under an active parent an object wakes, under an inactive one it sleeps
 		}
 		public Transform root => parent_ == null ? this : parent_.root;
-		public int childCount => children.Count;
-		public Transform GetChild(int i) { return children[i]; }
 		public Transform Find(string n) { return children.FirstOrDefault(c => c.name == n); }
 		public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 		internal IEnumerable<Transform> Tree() { return new[] { this }.Concat(children.ToList().SelectMany(c => c.Tree())); }
@@ -52,11 +51,9 @@ namespace UnityEngine
 			set => localRotation = parent_ == null ? value : Quaternion.Inverse(parent_.rotation) * value;
 		}
 		public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
-		public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
 		public Vector3 forward => rotation * Vector3.forward;
 		public Vector3 right => rotation * Vector3.right;
 		public Vector3 up => rotation * Vector3.up;
 		public void LookAt(Vector3 target) { if (target != position) rotation = Quaternion.LookRotation(target - position); }
-		public void LookAt(Transform target) { LookAt(target.position); }
 	}
 }

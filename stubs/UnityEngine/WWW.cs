@@ -12,23 +12,17 @@ namespace UnityEngine
 	{
 		internal readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
 		public void AddField(string fieldName, string value) { fields.Add(new KeyValuePair<string, string>(fieldName, value)); }
-		public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
 	}
 
-	public class WWW : IDisposable
+	public class WWW
 	{
 		static readonly Dictionary<string, HttpClient> clients = new Dictionary<string, HttpClient>();
 		readonly Task task;
 		byte[] data = new byte[0];
 		string err = "";
-		public string url { get; }
 
 		public WWW(string url) : this(url, null) { }
-		public WWW(string url, WWWForm form)
-		{
-			this.url = url;
-			task = Run(form);
-		}
+		public WWW(string url, WWWForm form) { task = Run(url, form); }
 
 		// honours the http_proxy setting as it is when the request starts
 		static HttpClient Client()
@@ -42,7 +36,7 @@ namespace UnityEngine
 			}
 		}
 
-		async Task Run(WWWForm form)
+		async Task Run(string url, WWWForm form)
 		{
 			try
 			{
@@ -55,11 +49,20 @@ namespace UnityEngine
 		}
 
 		internal void Wait() { task.Wait(TimeSpan.FromSeconds(60)); }
-		public bool isDone => task.IsCompleted;
-		public string error => isDone ? err : "";
-		public byte[] bytes => isDone ? data : new byte[0];
+		public string error => task.IsCompleted ? err : "";
+		byte[] bytes => task.IsCompleted ? data : new byte[0];
 		public string text => Encoding.UTF8.GetString(bytes);
-		public Texture2D texture => new Texture2D(bytes);
-		public void Dispose() { }
+		// a downloaded image: a PNG's size is read from its header
+		public Texture texture
+		{
+			get
+			{
+				byte[] d = bytes;
+				Texture t = new Texture();
+				if (d.Length >= 24 && d[1] == 'P' && d[2] == 'N' && d[3] == 'G')
+				{ t.width = d[16] << 24 | d[17] << 16 | d[18] << 8 | d[19]; t.height = d[20] << 24 | d[21] << 16 | d[22] << 8 | d[23]; }
+				return t;
+			}
+		}
 	}
 }
