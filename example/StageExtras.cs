@@ -189,13 +189,13 @@ public static class StageExtras
 	static Plan Absorb()
 	{
 		return StagePrefabs.Plan("Absorb", 2, new[] { "Key_L" }, null, null, StagePrefabs.Hold(StagePrefabs.Action<PS_SpiritAbsorb_AfterDamage____Action>("Absorb_Spirits"), 0, -1),
-			StagePrefabs.Hold(StagePrefabs.Motion(StageMotion.TowardKind.None, 0), 0, 0.5f, "Absorb"));
+			StagePrefabs.Hold(StagePrefabs.Motion(PS_ParallelPlanner____ActionMove.TowardKind.None, 0), 0, 0.5f, "Absorb"));
 	}
 
 	/// <summary>Getting up after the revive panel's ad: its key "Revive#Stop/Back/Front" by how the body lay.</summary>
 	static Plan Revive(string how)
 	{
-		return StagePrefabs.Plan("Revive#" + how, 30, new[] { "Revive#" + how }, null, null, StagePrefabs.Hold(StagePrefabs.Motion(StageMotion.TowardKind.None, 0), 0, 1f, "Revive_" + how));
+		return StagePrefabs.Plan("Revive#" + how, 30, new[] { "Revive#" + how }, null, null, StagePrefabs.Hold(StagePrefabs.Motion(PS_ParallelPlanner____ActionMove.TowardKind.None, 0), 0, 1f, "Revive_" + how));
 	}
 	#endregion
 

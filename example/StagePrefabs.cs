@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Holder = PS_ParallelPlanner____ActionHolder;
 using Plan = PS_ParallelPlanner____Plan;
+using Toward = PS_ParallelPlanner____ActionMove.TowardKind;
 
 public class StagePrefabs
 {
@@ -15,7 +16,7 @@ public class StagePrefabs
 	public GameObject Slime, SlimeKing, Drop, DamagePanel, LevelUpEffect, HitEffect;
 	public AudioClip HitSound;
 	PS_HitBackMove____SetData lightHit, heavyHit;
-	PS_ParallelPlanner____PlanSet reactions, heroPlans, heroDeath, enemyPlans, enemyDeath;
+	PS_ParallelPlanner____PlanSet reactions, heroPlans, deaths, enemyPlans, supporterPlans;
 
 	/// <summary>Fits the shared character prefabs for the fight and makes the enemies.</summary>
 	public static StagePrefabs Make(Scenes.Shared s)
@@ -39,12 +40,13 @@ public class StagePrefabs
 		p.Drop = EngineHost.Prefab(drop.gameObject);
 
 		p.reactions = p.Reactions();
-		p.heroDeath = p.Deaths("Hero_Death", false);
-		p.enemyDeath = p.Deaths("Enemy_Death", true);
+		p.deaths = p.Deaths();
 		p.heroPlans = p.HeroPlans();
 		p.enemyPlans = p.EnemyPlans();
+		p.supporterPlans = p.SupporterPlans();
 
 		foreach (GameObject c in s.Characters) { p.Fighter(c); }
+		foreach (GameObject c in s.Supporters) { p.Supporter(c); }
 		p.Slime = p.Enemy("Enemy_Slime", 1f, Targeter(8, PS_Targeter____Set.FilterKind.None));
 		p.SlimeKing = p.Enemy("Enemy_SlimeKing", 2f, Targeter(10, PS_Targeter____Set.FilterKind.Random));
 		return p;
@@ -54,11 +56,18 @@ public class StagePrefabs
 	/// <summary>A player's character: planner, regions per body part, the weapon intruder under the maker name "Weapon", targeter.</summary>
 	void Fighter(GameObject c)
 	{
-		Unit(c, 1f, Targeter(3, PS_Targeter____Set.FilterKind.Near), heroPlans, reactions, heroDeath);
+		Unit(c, 1f, Targeter(3, PS_Targeter____Set.FilterKind.Near), heroPlans, reactions, deaths);
 		PS_SimpleStatus____Intruder weapon = Intruder("Weapon_Touch", c.transform.Find("Hand").gameObject, 1f);
 		weapon.transform.localPosition = new Vector3(0, 1f, 0.8f);
 		c.GetComponent<PS_ParallelPlanner____MoveUnit>().Add_FlexibleMaker(new PS_ParallelPlanner____FlexibleMaker { makerName = "Weapon", makerObj = weapon.gameObject });
 		Scenes.Obj("Effect_Origin", c).tag = PS_ParallelPlanner____MoveUnit.Maker;
+	}
+
+	/// <summary>A supporter: its own plans instead of the player's keys, and a wider search.</summary>
+	void Supporter(GameObject c)
+	{
+		c.GetComponent<PS_ParallelPlanner____MoveUnit>().PlanSets = new[] { supporterPlans, reactions, deaths };
+		c.GetComponent<PS_Targeter____MoveUnit>().Sets[0].SearchRadius = 6;
 	}
 
 	/// <summary>An enemy: stats from the stage level, the plans that target, approach and bite, a gold drop.</summary>
@@ -69,7 +78,7 @@ public class StagePrefabs
 		e.layer = LayerMask.NameToLayer("MoveUnit");
 		e.AddComponent<PS_StatusInitializer____MoveUnit>().InitType = PS_StatusInitializer____MoveUnit.InitTypeKind.ref_StageLevel;
 		e.AddComponent<PS_ItempDrop____MoveUnit>().DropSets = new[] { new PS_ItempDrop____DropSet { prefabObj = Drop, DropRate = 1f, LifeTime = 30 } };
-		Unit(e, size, targeter, enemyPlans, reactions, enemyDeath);
+		Unit(e, size, targeter, enemyPlans, reactions, deaths);
 		Intruder("Bite", e, size).transform.localPosition = new Vector3(0, 0.5f, 0.8f) * size;
 		return EngineHost.Prefab(e);
 	}
@@ -128,11 +137,11 @@ public class StagePrefabs
 	PS_ParallelPlanner____PlanSet HeroPlans()
 	{
 		return Set("Hero_Plans",
-			Plan("Run", 1, Keys("Direction"), null, null, Hold(Motion(StageMotion.TowardKind.Direction, 4f), 0, 0.1f, "Run")),
+			Plan("Run", 1, Keys("Direction"), null, null, Hold(Motion(Toward.Direction, 4f), 0, 0.1f, "Run")),
 			Plan("Attack_1", 2, Keys("Key_Z"), null, Keys("Combo_1"), Attack(1f, lightHit, PS_SimpleStatus____EnableSet.SwingTypeKind.Right, 0.5f)),
 			Plan("Kick", 2, Keys("Key_X"), Keys("Direction"), null, Attack(0.5f, heavyHit, PS_SimpleStatus____EnableSet.SwingTypeKind.Straight, 0.7f, 4f)),
 			Plan("Attack_2", 3, Keys("Key_Z", "Combo_1"), null, null, Attack(1.5f, heavyHit, PS_SimpleStatus____EnableSet.SwingTypeKind.Left, 0.6f)),
-			Plan("Heal", 4, Keys("Key_J"), null, null, Hold(Motion(StageMotion.TowardKind.None, 0), 0, 0.8f, "Heal"),
+			Plan("Heal", 4, Keys("Key_J"), null, null, Hold(Motion(Toward.None, 0), 0, 0.8f, "Heal"),
 				Hold(Heal(0.3f), 0.4f, -1), Hold(EffectAt("Effect_Origin"), 0, 0.8f)),
 			Plan("Guard", 4, Keys("Key_K"), null, null, Hold(Action<PS_SimplesStatus____Action_IgnoreAttack>("IgnoreAttack"), 0, 1.5f, "Guard"),
 				Hold(Groggy(PS_SimpleStatus____ActionAdjustStatus.OneSet.ApplyTypeKind.Absolute, 0), 0, 0.1f)));
@@ -146,8 +155,8 @@ public class StagePrefabs
 		on.enableSet = new PS_SimpleStatus____EnableSet { DamageRate = damage, GroggyRate = groggy, SwingType = swing, ExtensionSets = new PS_SimpleStatus____EnableSet_Extensions[] { hit } };
 		Holder weapon = Hold(on, 0.15f, 0.3f);
 		weapon.TimeType = Holder.TimeTypeKind.Lagacy;
-		return new[] { Hold(Action<PS_Targeter____Action>("Targeting"), 0, 0.05f), Hold(Motion(StageMotion.TowardKind.Target, 0), 0, 0.1f),
-			Hold(Motion(StageMotion.TowardKind.None, 0), 0, length, "Attack"), weapon };
+		return new[] { Hold(Action<PS_Targeter____Action>("Targeting"), 0, 0.05f), Hold(Motion(Toward.Target, 0), 0, 0.1f),
+			Hold(Motion(Toward.None, 0), 0, length, "Attack"), weapon };
 	}
 
 	PS_ParallelPlanner____PlanSet EnemyPlans()
@@ -155,25 +164,38 @@ public class StagePrefabs
 		PS_SimpleStatus____Action_iEnabler bite = Action<PS_SimpleStatus____Action_iEnabler>("Enable_Bite");
 		bite.targetObject = "Bite";
 		bite.enableSet = new PS_SimpleStatus____EnableSet { ExtensionSets = new PS_SimpleStatus____EnableSet_Extensions[] { lightHit } };
+		Plan attack = Plan("Bite", 4, Keys("Reached"), null, null, Hold(Motion(Toward.Target, 0), 0, 0.3f),
+			Hold(Motion(Toward.None, 0), 0, 1.6f, "Bite"), Hold(bite, 0.5f, 0.7f));
+		Over(attack, 2.5f, true).KeepCondition = false;
+		return Chase("Enemy_Plans", 7f, 12f, 1.5f, 2.5f, "Walk", attack);
+	}
 
-		PS_cLoader_fSS____ConatactCheckAction near = Action<PS_cLoader_fSS____ConatactCheckAction>("Near_Player");
-		near.ContactedDistance = 7f;
+	/// <summary>A supporter fights beside the player: it follows the player from 3 m and swings at the enemy it reaches.</summary>
+	PS_ParallelPlanner____PlanSet SupporterPlans()
+	{
+		return Chase("Supporter_Plans", 3f, 20f, 4f, 4f, "Run", Plan("Attack_1", 4, Keys("Reached"), null, null,
+			Attack(1f, lightHit, PS_SimpleStatus____EnableSet.SwingTypeKind.Right, 0.5f)));
+	}
+
+	/// <summary>The plans of a unit no key drives: search; follow the controlled character when it is farther than near
+	/// (and within leash); approach the target while the controlled character is within leash, until reached (key "Reached"); then attack.</summary>
+	PS_ParallelPlanner____PlanSet Chase(string name, float near, float leash, float walk, float run, string clip, Plan attack)
+	{
+		PS_cLoader_fSS____ConatactCheckAction back = Action<PS_cLoader_fSS____ConatactCheckAction>("Near_Player");
+		back.ContactedDistance = near;
 		PS_Targeter____ConatactCheckAction reached = Action<PS_Targeter____ConatactCheckAction>("Reached_Target");
 		reached.Key = Target;
 		reached.ContactedDistance = 1.5f;
 		reached.Contated_removeTarget = false;
 
-		Plan follow = Plan("Follow", 2, null, null, null, Hold(Motion(StageMotion.TowardKind.CtrlCharacter, 1.5f), 0, -1, "Walk"), End(Hold(near, 0, -1)));
-		Over(follow, 7f, false).KeepCondition = false;
-		Over(follow, 12f, true);
-		Plan approach = Plan("Approach", 3, null, null, Keys("Reached"), Hold(Motion(StageMotion.TowardKind.Target, 2.5f), 0, -1, "Walk"), End(Hold(reached, 0, -1)));
+		Plan follow = Plan("Follow", 2, null, null, null, Hold(Motion(Toward.CtrlCharacter, walk), 0, -1, clip), End(Hold(back, 0, -1)));
+		Over(follow, near, false).KeepCondition = false;
+		Over(follow, leash, true);
+		Plan approach = Plan("Approach", 3, null, null, Keys("Reached"), Hold(Motion(Toward.Target, run), 0, -1, clip), End(Hold(reached, 0, -1)));
 		approach.gameObject.AddComponent<PS_Targeter____Condition>().Key = Target;
 		approach.GetComponent<PS_Targeter____Condition>().KeepCondition = true;
-		Over(approach, 12f, true);
-		Plan attack = Plan("Bite", 4, Keys("Reached"), null, null, Hold(Motion(StageMotion.TowardKind.Target, 0), 0, 0.3f),
-			Hold(Motion(StageMotion.TowardKind.None, 0), 0, 1.6f, "Bite"), Hold(bite, 0.5f, 0.7f));
-		Over(attack, 2.5f, true).KeepCondition = false;
-		return Set("Enemy_Plans", Plan("Search", 1, null, null, null, Hold(Action<PS_Targeter____Action>("Targeting"), 0, 0.25f, "Idle")),
+		Over(approach, leash, true);
+		return Set(name, Plan("Search", 1, null, null, null, Hold(Action<PS_Targeter____Action>("Targeting"), 0, 0.25f, "Idle")),
 			follow, approach, attack);
 	}
 
@@ -199,7 +221,7 @@ public class StagePrefabs
 			{
 				foreach (string dir in Directions)
 				{
-					List<Holder> h = new List<Holder> { Hold(Motion(StageMotion.TowardKind.None, 0), 0, lengths[s], "Hit_" + strengths[s] + "_" + dir) };
+					List<Holder> h = new List<Holder> { Hold(Motion(Toward.None, 0), 0, lengths[s], "Hit_" + strengths[s] + "_" + dir) };
 					if (s == 1) { h.Add(Hold(Groggy(PS_SimpleStatus____ActionAdjustStatus.OneSet.ApplyTypeKind.Add, 20), 0, 0.1f)); }
 					if (s == 2) { h.Add(Hold(Groggy(PS_SimpleStatus____ActionAdjustStatus.OneSet.ApplyTypeKind.Absolute, 0), 0, 0.1f)); }
 					plans.Add(Plan(strengths[s] + "#" + part + "#" + dir, 10 + s, Keys(strengths[s] + "#" + part + "#" + dir), null, null, h.ToArray()));
@@ -209,8 +231,8 @@ public class StagePrefabs
 		return Set("Hit_Reactions", plans.ToArray());
 	}
 
-	/// <summary>The death plans: down on its back (hit from the front) or front; an enemy's body vanishes, a player's stays down.</summary>
-	PS_ParallelPlanner____PlanSet Deaths(string name, bool vanish)
+	/// <summary>The death plans: down on its back (hit from the front) or front, and it stays down.</summary>
+	PS_ParallelPlanner____PlanSet Deaths()
 	{
 		List<Plan> plans = new List<Plan>();
 		foreach (string part in BodyParts)
@@ -218,12 +240,10 @@ public class StagePrefabs
 			foreach (string dir in Directions)
 			{
 				string key = "Death#" + part + "#" + dir;
-				Holder down = Hold(Motion(StageMotion.TowardKind.None, 0), 0, vanish ? 1.5f : -1, dir == "Back" ? "Front_Down" : "Back_Down");
-				plans.Add(vanish ? Plan(key, 20, Keys(key), null, null, down, Hold(Action<StageVanish>("Vanish"), 1.5f, -1))
-					: Plan(key, 20, Keys(key), null, null, down));
+				plans.Add(Plan(key, 20, Keys(key), null, null, Hold(Motion(Toward.None, 0), 0, -1, dir == "Back" ? "Front_Down" : "Back_Down")));
 			}
 		}
-		return Set(name, plans.ToArray());
+		return Set("Deaths", plans.ToArray());
 	}
 
 	internal static PS_ParallelPlanner____PlanSet Set(string name, params Plan[] plans)
@@ -264,10 +284,11 @@ public class StagePrefabs
 		return a;
 	}
 
-	internal static StageMotion Motion(StageMotion.TowardKind toward, float speed)
+	internal static PS_ParallelPlanner____ActionMove Motion(Toward toward, float speed)
 	{
-		StageMotion m = Action<StageMotion>("Motion_" + toward);
+		PS_ParallelPlanner____ActionMove m = Action<PS_ParallelPlanner____ActionMove>("Motion_" + toward);
 		m.Toward = toward;
+		m.Key = Target;
 		m.Speed = speed;
 		return m;
 	}
@@ -307,63 +328,4 @@ public class StagePrefabs
 	/// <summary>A blank placeholder prefab (a particle effect, a sound's object).</summary>
 	internal static GameObject Blank(string name) { return EngineHost.Prefab(Scenes.Obj(name)); }
 
-}
-
-/// <summary>Stands in for the root motion of the game's clips: turns the unit to, and walks it toward, where its plan goes.</summary>
-public class StageMotion : PS_ParallelPlanner____Action
-{
-	public enum TowardKind { None, Direction, Target, CtrlCharacter }
-	public TowardKind Toward = TowardKind.None;
-	public string Key = StagePrefabs.Target;	// the targeter set (Target)
-	public float Speed = 0f;
-	public float StopDistance = 1.2f;
-
-	PS_ParallelPlanner____MoveUnit pMU;
-
-	public override bool canStart(PS_ParallelPlanner____MoveUnit _pMU) { return true; }
-
-	public override void Init(PS_ParallelPlanner____MoveUnit _pMU, PS_ParallelPlanner____Plan _myPlan) { pMU = _pMU; }
-
-	public override void Run()
-	{
-		switch (Toward)
-		{
-			case TowardKind.Direction:
-				PS_VirtualKeyInput____ButtonBaseType dir = ((PS_VirtualKeyInput____PartMethod)PicnicSystem.My.Loaded_Methods[typeof(PS_VirtualKeyInput____PartMethod).Name]).get_Button("Direction");
-				if (!dir.State || dir.Direction < 0) { return; }
-				float angle = (dir.Direction + Camera.main.transform.eulerAngles.y) * Mathf.Deg2Rad;
-				Go(pMU.Position + new Vector3((float)Math.Sin(angle), 0, (float)Math.Cos(angle)) * 10f, 0f);
-				break;
-			case TowardKind.Target:
-				PS_muRelationship____MoveUnit target = pMU.GetComponent<PS_Targeter____MoveUnit>().get_TargetSet(Key).targetedEnemy;
-				if (target != null) { Go(target.Position, StopDistance); }
-				break;
-			case TowardKind.CtrlCharacter:
-				PS_cLoader_fSS____CtrlCharacter ctrl = PS_cLoader_fSS____PartMethod.My.FindCtrlCharacter();
-				if (ctrl != null) { Go(ctrl.Position, StopDistance); }
-				break;
-		}
-	}
-
-	void Go(Vector3 to, float stop)
-	{
-		Vector3 d = to - pMU.Position;
-		d.y = 0;
-		if (d.magnitude < 0.01f) { return; }
-		pMU.transform.eulerAngles = new Vector3(0, (float)(Math.Atan2(d.x, d.z) * 180 / Math.PI), 0);
-		float step = Math.Min(Speed * Time.deltaTime, d.magnitude - stop);
-		if (step > 0) { pMU.transform.position = pMU.Position + d.normalized * step; }
-	}
-}
-
-/// <summary>Stands in for a dead enemy's fading out: removes the unit.</summary>
-public class StageVanish : PS_ParallelPlanner____Action
-{
-	PS_ParallelPlanner____MoveUnit pMU;
-
-	public override bool canStart(PS_ParallelPlanner____MoveUnit _pMU) { return true; }
-
-	public override void Init(PS_ParallelPlanner____MoveUnit _pMU, PS_ParallelPlanner____Plan _myPlan) { pMU = _pMU; }
-
-	public override void Run() { Destroy(pMU.gameObject); }
 }

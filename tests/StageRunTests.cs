@@ -270,6 +270,21 @@ public class StageRunTests : SceneTest
 	}
 
 	[Fact]
+	public void Supporter_ApproachesAndHitsTheEnemyNearIt_AndFollowsThePlayer()
+	{
+		Enter("Button_Togher");
+		Until(() => Live("Supporter#RFC_2_Wizard") != null, 5);
+		GameObject sup = Live("Supporter#RFC_2_Wizard");
+		PS_muRelationship____MoveUnit me = sup.GetComponent<PS_muRelationship____MoveUnit>();
+		Until(() => EngineHost.LiveObjects.Any(g => g.name == "Enemy_Slime" && g.GetComponent<PS_Targeter____MoveUnit>().lastAttacker == me));
+		Assert.Equal("Attack_1", PP(sup).LatelyPlan.name);
+		Assert.Equal("Enemy_Slime", sup.GetComponent<PS_Targeter____MoveUnit>().Sets[0].targetedEnemy.name);
+		Player().transform.position = new Vector3(0, 0, -15);
+		Until(() => Vector3.Distance(sup.transform.position, Player().transform.position) < 3f);
+		NoErrors();
+	}
+
+	[Fact]
 	public void Supporter_AStageOutsideAgreeSceneSection_ClearsTheChoice()
 	{
 		Action<string> build = EngineHost.BuildScene;
@@ -354,17 +369,21 @@ public class StageRunTests : SceneTest
 	}
 
 	[Fact]
-	public void Spirits_TheAbsorbPlanDrawsTheSpiritOfTheDead_1SP_AndShorterCoolDowns()
+	public void Spirits_TheDeadStayDown_TheAbsorbPlanDrawsTheirSpirit_1SP_AndShorterCoolDowns()
 	{
 		Enter();
 		Away();
-		SS(Live("Enemy_Slime")).PlayData.HP = 0;
+		GameObject slime = EngineHost.Find("Enemy_Slime");
+		StageExtras.HitTest("Enemy_Slime", "Death");
+		EngineHost.Step(60);
+		Assert.True(slime);
+		Assert.StartsWith("Death#", PP(slime).LatelyPlan.name);
 		SS(Player()).PlayData.SP = 10;
-		float j = Button("Key_J").CoolTime, k = Button("Key_K").CoolTime;
+		Button("Key_J").CoolTime = Button("Key_K").CoolTime = 0;	// just used
 		Do("key L");
 		Assert.Equal("Absorb", PP(Player()).LatelyPlan.name);
 		Assert.Single(EngineHost.LiveObjects, g => g.name == "Spirit(Clone)");
-		Assert.True(Button("Key_J").CoolTime > j + 3f && Button("Key_K").CoolTime > k + 3f);
+		Assert.True(Button("Key_J").CoolTime > 3f && Button("Key_K").CoolTime > 3f);
 		Until(() => Live("Spirit(Clone)") == null, 40);
 		Assert.Equal(11, SS(Player()).PlayData.SP);
 		EngineHost.Step(10);
