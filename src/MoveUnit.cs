@@ -1,6 +1,5 @@
 using UnityEngine;
 
-// Base of every unit that moves in a scene.
 public class MoveUnit : MonoBehaviour
 {
 	public virtual void Start()

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-// Base of the NGUI screens: screen shape and world-to-UI positions.
 public class NGUI_Base : MonoBehaviour
 {
 	/// <summary> LandscapeLeft when the screen is wider than tall, else Portrait. </summary>

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-// A damage number over the hit, gone after LifeTime seconds.
 public class NGUI_Damage_Panel : MonoBehaviour {
 	public GameObject prefab_UI_Linker;
 	public string LocalPanel_Name = "NGUI_Damage_Panel";

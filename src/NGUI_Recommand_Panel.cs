@@ -1,6 +1,5 @@
 using UnityEngine;
 
-// Recommends another game: its button goes to the recommended page.
 public class NGUI_Recommand_Panel : MonoBehaviour {
 	public GameObject prefab_UI_Linker;
 	public string LocalPanel_Name = "NGUI_Recommand_Panel";

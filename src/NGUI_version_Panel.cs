@@ -1,6 +1,5 @@
 using UnityEngine;
 
-// The game's name, version and platform in a corner of the screen.
 public class NGUI_version_Panel : MonoBehaviour {
 	public GameObject prefab_UI_Linker;
 	public string LocalPanel_Name = "NGUI_version_Panel";

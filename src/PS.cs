@@ -5,7 +5,6 @@ using System.Globalization;
 
 namespace PS
 {
-	// Text files, whole.
 	public static class Simple_IO
 	{
 		public static string Load_to_String(string _path)
@@ -19,7 +18,6 @@ namespace PS
 		}
 	}
 
-	// Fields to text: "Name:Value" joined by "%".
 	public static class CollectData
 	{
 		public const string DataSplitChar = "%";
@@ -37,7 +35,6 @@ namespace PS
 		}
 	}
 
-	// Text to fields, by name; unknown names are left alone.
 	public static class FillData
 	{
 		public static void Fill(object _target, string _data)

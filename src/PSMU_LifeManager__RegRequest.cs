@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-// A request to the life manager: which prefab to create, where, and what to hand the PartMethods after.
 // Not Serializable: its owners test their request fields for null.
 public class PSMU_LifeManager__RegRequest
 {

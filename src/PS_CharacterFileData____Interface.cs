@@ -1,4 +1,3 @@
-// A PartMethod told when a character file is created.
 public interface PS_CharacterFileData____Interface
 {
 	void createdCharacterData(PS_CharacterFileData____Data _cfData);

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-// Shows the weapon of the character's equip hall at the hall origin that accepts it.
 public class PS_Equip____MoveUnit : MonoBehaviour
 {
 	public void Equip()

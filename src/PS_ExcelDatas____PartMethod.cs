@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using XML;
 
-// The game's tables: one workbook per row type (Resources/<type name>), read on first use.
 [PS_Maker_of_PartMethod("GameData")]
 public class PS_ExcelDatas____PartMethod : PS_PartMethod
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-// Legacy animation of a unit: the clip now playing and its time.
 public class PS_LAnim____MoveUnit : MonoBehaviour
 {
 	public bool absoluteAnimStop = false;	// holds the clip still

@@ -1,6 +1,6 @@
 using System;
 
-// The PartMethods (type names) created before this one; the category and the editor entries are for the author's editor.
+// The category and the editor entries are for the author's editor.
 [AttributeUsage(AttributeTargets.Class)]
 public class PS_Maker_of_PartMethodAttribute : Attribute
 {

@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 
-// 로컬라이즈 테이블 : Resources/<TableName> (탭 구분 : Panel, Label, 언어별 열)
 [PS_Maker_of_PartMethod("NGUI")]
 public class PS_NGUI_Localization____PartMethod : PS_PartMethod
 {

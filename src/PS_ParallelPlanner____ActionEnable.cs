@@ -1,6 +1,5 @@
 using UnityEngine;
 
-// An action that turns on the objects of a maker name while it runs.
 public abstract class PS_ParallelPlanner____ActionEnable : PS_ParallelPlanner____Action
 {
 	public string targetObject = string.Empty;

@@ -1,4 +1,3 @@
-// What the conditions and actions of a unit hand each other under a key.
 public class PS_ParallelPlanner____BufferData
 {
 	public string Key;

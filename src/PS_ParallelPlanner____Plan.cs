@@ -1,7 +1,5 @@
 using UnityEngine;
 
-// One plan of a unit: chosen by its keys and conditions, runs its actions on their times.
-// The unit runs a clone of the plan; the clone is destroyed when the plan ends.
 public class PS_ParallelPlanner____Plan : MonoBehaviour
 {
 	public int Priority = 0;

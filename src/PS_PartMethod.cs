@@ -1,6 +1,5 @@
 using UnityEngine;
 
-// A part of the PicnicSystem.
 public abstract class PS_PartMethod : MonoBehaviour
 {
 	public PicnicSystem pSystem;

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-// A part that the PicnicSystem runs every frame while enabled.
 public abstract class PS_PartMethod_Run : PS_PartMethod
 {
 	public abstract void once_Update();

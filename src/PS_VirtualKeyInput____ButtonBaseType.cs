@@ -1,6 +1,5 @@
 using UnityEngine;
 
-// A virtual button: held by a touch panel, its keyboard key, or a click; a click needs the cool time full.
 [System.Serializable]
 public class PS_VirtualKeyInput____ButtonBaseType
 {

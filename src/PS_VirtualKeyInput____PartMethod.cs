@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-// The virtual buttons of the scene; the pressed ones reach the controlled character's planner as keys.
 [PS_Maker_of_PartMethod("Input")]
 public class PS_VirtualKeyInput____PartMethod : PS_PartMethod_Run
 {

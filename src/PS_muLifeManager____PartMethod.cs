@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-// Creates the requested units from its prefabs and tells every PS_muLifeManager____Interface PartMethod.
 [PS_Maker_of_PartMethod("MoveUnit")]
 public class PS_muLifeManager____PartMethod : PS_PartMethod_Run
 {

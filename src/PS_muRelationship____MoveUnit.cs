@@ -1,6 +1,5 @@
 using UnityEngine;
 
-// A unit's team and owner.
 public class PS_muRelationship____MoveUnit : MoveUnit
 {
 	public PS_muRelationship____Player Player = new PS_muRelationship____Player();

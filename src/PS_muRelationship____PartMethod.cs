@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-// Gives each created unit its team and owner, and answers who is whose enemy.
 [PS_Maker_of_PartMethod("MoveUnit")]
 public class PS_muRelationship____PartMethod : PS_PartMethod, PS_muLifeManager____Interface
 {

@@ -1,4 +1,3 @@
-// A team: units of different teams are enemies.
 [System.Serializable]
 public class PS_muRelationship____Player
 {

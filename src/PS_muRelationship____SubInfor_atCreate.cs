@@ -1,6 +1,5 @@
 using UnityEngine;
 
-// Handed with a life manager request: the team of the new unit and the unit that owns it.
 public class PS_muRelationship____SubInfor_atCreate
 {
 	public string PlayerName;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-// Destroys the registered objects when their life ends.
 [PS_Maker_of_PartMethod("Effect")]
 public class PS_withDeleter____PartMethod : PS_PartMethod_Run
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-// Holds the PartMethods of a scene: calls their AllCreated once, then forwards every frame to the Run ones.
 public class PicnicSystem : MonoBehaviour
 {
 	public static PicnicSystem My = null;

@@ -1,4 +1,3 @@
-// The way a hit swings, seen from the attacker.
 public enum SwingDirectionKind
 {
 	Straight,

@@ -1,4 +1,3 @@
-// The kind of swing of a hit.
 public enum SwingTypeKind
 {
 	Slash,

@@ -2,9 +2,6 @@ using System.Linq;
 using System.Xml.Linq;
 using System.Collections.Generic;
 
-// The game's tables, exported from Excel as plain XML:
-// <WorkBook><Sheet Name="..."><Row Column="value" ... /></Sheet></WorkBook>
-// One attribute per cell, named by its column; the first cell is the row's key.
 namespace XML
 {
 	public class WorkBook

@@ -1,6 +1,5 @@
 namespace sample_visual_c_sharp_aes256_alrino_net
 {
-	// The game's own key for its save files.
 	[System.Serializable]
 	public class AES_PS0000
 	{
