@@ -49,7 +49,7 @@ public class PS_ParallelPlanner____ActionMove : PS_ParallelPlanner____Action
 		Vector3 d = _to - pMU.Position;
 		d.y = 0;
 		if (d.magnitude < 0.01f) return;
-		pMU.transform.eulerAngles = new Vector3(0, (float)(Math.Atan2(d.x, d.z) * 180 / Math.PI), 0);
+		pMU.transform.eulerAngles = new Vector3(0, (float)Math.Atan2(d.x, d.z) * Mathf.Rad2Deg, 0);
 		float step = Math.Min(Speed * Time.deltaTime, d.magnitude - _stop);
 		if (step > 0) pMU.transform.position = pMU.Position + d.normalized * step;
 	}
