@@ -38,6 +38,7 @@ public class NGUI_Enchant_Panel : MonoBehaviour {
 	
 	public GameObject prefab_EnchantingObj;
 	public GameObject prefab_cantEncantObj;
+	private NGUI_Enchanting_Panel enchanting; // The running enchanting : one payment at a time, closed with this panel.
 	
 	
 	/// <summary>
@@ -104,6 +105,7 @@ public class NGUI_Enchant_Panel : MonoBehaviour {
 	/// </summary>
 	#region ▶ACTION API
 	void OnClick_Done() {
+		if( enchanting != null ) { return; }
 		/// Check Cost Item.
 		if( check_Gold() == false ) { 
 			NGUI_Cant_Enchant.Self_Create( prefab_cantEncantObj );
@@ -114,7 +116,7 @@ public class NGUI_Enchant_Panel : MonoBehaviour {
 		if( noAnimation == true ) { 
 			Enchant_Start();
 		} else {
-			NGUI_Enchanting_Panel.Self_Create( prefab_EnchantingObj, Enchant_Start );
+			enchanting = NGUI_Enchanting_Panel.Self_Create( prefab_EnchantingObj, Enchant_Start );
 		}
 	}
     void OnClick_Cancel() {
@@ -182,6 +184,7 @@ public class NGUI_Enchant_Panel : MonoBehaviour {
 	/// </summary>	
 	#region ▶COMMON API
 	public void SelfDestroy() {
+        if( enchanting != null ) { enchanting.SelfDestroy(); }
         if( UI_Linker != null ) { Destroy( UI_Linker.gameObject ); }
         this.enabled = false;
         Destroy( this.gameObject );

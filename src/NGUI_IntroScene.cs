@@ -427,6 +427,11 @@ public class NGUI_IntroScene : NGUI_Base
 
     private void AdsEnd_Supporter(ShowResult _result)
     {
+        if (_result != ShowResult.Finished)
+        {
+            return;
+        }
+
         support_PM.SelectSupporter(SelectedStage);
         
         toStage();
@@ -719,7 +724,7 @@ public class NGUI_IntroScene : NGUI_Base
 
             PS_InventorySystem____InventoryHall eh = get_EquipHall();
 
-            if (ibd.ItemType == eh.ContainTypes[0])
+            if (eh != null && ibd.ItemType == eh.ContainTypes[0])
             {
                 ui_Inventory.equipButton_Panel.alpha = 1f;
             }

@@ -29,6 +29,7 @@ public class NGUI_NewCharacter_Panel : MonoBehaviour {
   }
 
   void AdsEnd_Supporter(UnityEngine.Advertisements.ShowResult _result) {
+    if (_result != UnityEngine.Advertisements.ShowResult.Finished) { return; }
     PS_SupporterLoader____PartMethod SL_script = (PS_SupporterLoader____PartMethod)PicnicSystem.My.Loaded_Methods[typeof(PS_SupporterLoader____PartMethod).Name];
     PS_CharacterFileData____Data.CharacterTypeKind supporterType = SL_script.get_BeginType();
     PS_CharacterFileData____PartMethod CFD_script = (PS_CharacterFileData____PartMethod)PicnicSystem.My.Loaded_Methods[typeof(PS_CharacterFileData____PartMethod).Name];

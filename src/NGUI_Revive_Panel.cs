@@ -34,6 +34,7 @@ public class NGUI_Revive_Panel : MonoBehaviour {
   }
 
   void AdsEnd_Supporter(UnityEngine.Advertisements.ShowResult _result) {
+    if (_result != UnityEngine.Advertisements.ShowResult.Finished) { return; }
     PS_ignore10.selfCreate(ss_MU.gameObject);
     ss_MU.LevelUp(ss_MU.SkilledData.LV);
 

@@ -243,6 +243,24 @@ public class IntroTests : SceneTest
 	}
 
 	[Fact]
+	public void Enchant_OnePaymentWhileTheEnchantingRuns_AndCancelEndsIt()
+	{
+		Start();
+		OpenHall(Knuckle);
+		Click("enchantButton");
+		Click("NGUI_Enchant_Panel/Button_Done");
+		Click("NGUI_Enchant_Panel/Button_Done");
+		EngineHost.Step(250);
+		Assert.Equal((998L, 1), (Gold().Count, Hall(Knuckle).Enchant));
+		Click("NGUI_Enchant_Panel/Button_Done");
+		Click("NGUI_Enchant_Panel/Button_Cancel");
+		EngineHost.Step(250);
+		Assert.False(Shown("NGUI_Granting_Panel"));
+		Assert.Equal((998L, 1), (Gold().Count, Hall(Knuckle).Enchant));
+		NoErrors();
+	}
+
+	[Fact]
 	public void Enchant_RateNeverBelowOneSixteenth_AndShortOfGoldShowsCantEnchant()
 	{
 		Start();
@@ -259,11 +277,15 @@ public class IntroTests : SceneTest
 	}
 
 	[Fact]
-	public void Grant_ShowsTheAd_GrantsOneToFortyPercent_Saved()
+	public void Grant_ShowsTheAd_GrantsOneToFortyPercent_Saved_NothingForASkippedAd()
 	{
 		Start();
 		OpenHall(Knuckle);
 		Click("grantButton");
+		UnityEngine.Advertisements.Advertisement.Result = UnityEngine.Advertisements.ShowResult.Skipped;
+		Click("NGUI_Grant_Panel/Button_Done");
+		Assert.Equal(0, Hall(Knuckle).Grant);
+		UnityEngine.Advertisements.Advertisement.Result = UnityEngine.Advertisements.ShowResult.Finished;
 		Click("NGUI_Grant_Panel/Button_Done");
 		int grant = Hall(Knuckle).Grant;
 		Assert.InRange(grant, 1, 40);

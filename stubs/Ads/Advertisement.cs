@@ -1,4 +1,4 @@
-// Stand-in for Unity Ads (UnityEngine.Advertisements): an ad "plays" at once and ends Finished.
+// Stand-in for Unity Ads (UnityEngine.Advertisements): an ad "plays" at once and ends Finished (or as a test sets Result).
 using System;
 
 namespace UnityEngine.Advertisements
@@ -16,6 +16,8 @@ namespace UnityEngine.Advertisements
 		static string gameId;
 
 		public static bool isInitialized { get; private set; }
+		// how a shown ad ends (a test sets Skipped or Failed)
+		public static ShowResult Result = ShowResult.Finished;
 
 		public static void Initialize(string gameId, bool testMode)
 		{
@@ -27,12 +29,12 @@ namespace UnityEngine.Advertisements
 
 		public static void Show(string zone, ShowOptions options)
 		{
-			ShowResult result = isReady(zone) ? ShowResult.Finished : ShowResult.Failed;
+			ShowResult result = isReady(zone) ? Result : ShowResult.Failed;
 			if (result == ShowResult.Finished) Debug.Log("Ad shown");
 			if (options != null && options.resultCallback != null) options.resultCallback(result);
 		}
 
 		// EngineHost.Reset: back to not initialized
-		internal static void Reset() { gameId = null; isInitialized = false; }
+		internal static void Reset() { gameId = null; isInitialized = false; Result = ShowResult.Finished; }
 	}
 }
