@@ -67,7 +67,6 @@ public static class StageExtras
 	static void Gate(Vector3 at, string title, params string[] sceneIDs)
 	{
 		PS_StageGate____Intruder gate = Scenes.Add<PS_StageGate____Intruder>("Gate_" + title);
-		gate.gameObject.AddComponent<PS_riSystem____MoveUnit>();
 		gate.transform.position = at;
 		StagePrefabs.Collide(gate.gameObject, 1.5f, new Vector3(0, 1.5f, 0));
 		gate.nextLoaderEntries = Array.ConvertAll(sceneIDs, id => {

@@ -14,6 +14,7 @@ namespace PS
 
 		public static void Save_to_String(string _text, string _path, bool _overwrite)
 		{
+			if (!_overwrite && File.Exists(_path)) return;
 			File.WriteAllText(_path, _text);
 		}
 	}

@@ -204,7 +204,7 @@ public class PS_CharacterFileData____Data
 			if (string.IsNullOrEmpty(characterID_Seed))
 			{
 				System.DateTime now = System.DateTime.Now;
-				characterID_Seed = string.Format("{0}{1}{2} {3}{4}{5}",
+				characterID_Seed = string.Format("{0}{1:00}{2:00} {3:00}{4:00}{5:00}",
 				                                now.Year,
 				                                now.Month,
 				                                now.Day,

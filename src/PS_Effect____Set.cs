@@ -3,7 +3,7 @@ using UnityEngine;
 [System.Serializable]
 public class PS_Effect____Set {
 
-    public float pitch;
+    public float pitch = 1f;
     public bool usePrefabAngle;
 
     public float lifeTime = 5f;

@@ -12,6 +12,7 @@ public class PS_HitBackMove____PartMethod : PS_PartMethod, PS_riSystem____iTouch
 		if (cd.region == null)	return;
 
 		PS_HitBackMove____SetData hbmSet = cd.intruder.enableSet.GetType<PS_HitBackMove____SetData> ();
+		if (hbmSet == null) return;
 
 		PS_SimpleStatus____MoveUnit direction = cd.intruder.ssMU;
 		PS_SimpleStatus____MoveUnit target = cd.region.ssMU;

@@ -61,6 +61,10 @@ public class PS_SimpleStatus____CountDamage
             {
                 realDamage = 1;
             }
+            else
+            {
+                realDamage = 0;
+            }
         }
 
         if (region.ssMU.PlayData.HP < realDamage)

@@ -1,6 +1,4 @@
-#if UNITY_EDITOR || EDITOR_PICNIC_SYSTEM
 using System.Collections.Generic;
-#endif
 
 using UnityEngine;
 using XML;

@@ -36,6 +36,7 @@ public class PS_SimplesStatus____Action_IgnoreAttack : PS_ParallelPlanner____Act
     {
         foreach (PS_SimpleStatus____Region region in regions)
         {
+            if (region == null) continue;
             region.gameObject.SetActive(true);
         }
     }

@@ -166,6 +166,10 @@ public class PS_Targeter____Set
 						return;
 				}
 				
+				if (_myMU.lastAttacker == null || fiterdeath (new PS_muRelationship____MoveUnit[] { _myMU.lastAttacker }).Length == 0) {
+						return;
+				}
+				
 				targetedEnemy = _myMU.lastAttacker;
 		}
 

@@ -44,7 +44,11 @@ public class PS_VirtualKeyInput____ButtonBaseType
 		ClickTime += Time.deltaTime;
 
 		if (noKeyBoard || Key == KeyCode.None)
+		{
+			if (ClickDown <= ClickTime && ClickTime - Time.deltaTime < ClickDown)
+				State = false;	// a click's hold is over
 			return;
+		}
 		State = Input.GetKey(Key) || ClickTime < ClickDown;
 	}
 }

@@ -62,7 +62,7 @@ public class PS_muRelationship____PartMethod : PS_PartMethod, PS_muLifeManager__
 		foreach (PS_muRelationship____MoveUnit aUnit in Units)
 		{
 			if (aUnit == null || !aUnit.gameObject.activeInHierarchy)	continue;
-			if (aUnit.Ownership.myOwner != null)	continue;
+			if (_onlyTop && aUnit.Ownership.myOwner != null)	continue;
 			if (!checkEnemy(_me, aUnit))	continue;
 
 			float aDis = Vector3.Distance(aCenter, aUnit.Position);

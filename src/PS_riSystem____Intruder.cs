@@ -65,7 +65,7 @@ public class PS_riSystem____Intruder : MonoBehaviour
         GameObject findTarget = transform.root.gameObject;
         if (findTarget == null) findTarget = this.gameObject;
         PS_riSystem____MoveUnit[] MUs = findTarget.GetComponentsInChildren<PS_riSystem____MoveUnit>(true);
-        MU = MUs[0];
+        if (MUs.Length > 0) MU = MUs[0];
     }
 
     /// <summary>

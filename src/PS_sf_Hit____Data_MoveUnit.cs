@@ -20,7 +20,7 @@ public class PS_sf_Hit____Data_MoveUnit : MoveUnit
 
         PS_sf_Hit____Data[] hitDatas = slotList.ToArray();
 
-        if (hitDatas == null) return null;
+        if (hitDatas.Length == 0) return null;
 
         PS_sf_Hit____Data_MoveUnit hitSystem = _gameObj.AddComponent<PS_sf_Hit____Data_MoveUnit>();
 

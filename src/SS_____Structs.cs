@@ -1,8 +1,6 @@
-#if UNITY_EDITOR || EDITOR_PICNIC_SYSTEM
 using System;
 using System.Linq;
 using System.Collections.Generic;
-#endif
 
 using UnityEngine;
 using XML;

@@ -365,6 +365,11 @@ public class StageRunTests : SceneTest
 		Assert.Equal("Heal", PP(Player()).LatelyPlan.name);
 		Assert.Equal(0.4f, icon.alpha);
 		Assert.InRange(icon.fillAmount, 0f, 0.1f);
+		Button("Key_J").noKeyBoard = true;	// under touch: a click holds the button down for a moment only
+		Until(() => Button("Key_J").isMaxCoolTime());
+		Click("Button_Skill_1");
+		EngineHost.Step(5);
+		Assert.False(Button("Key_J").State);
 		NoErrors();
 	}
 
@@ -466,6 +471,11 @@ public class StageRunTests : SceneTest
 		EngineHost.Step(Host.AfterCommand);
 		Assert.Equal(hp - 3, SS(slime).PlayData.HP);
 		Assert.StartsWith("Strong#Body#", PP(slime).LatelyPlan.name);
+		EngineHost.Find("HitTester").GetComponent<PS_HitReaction____Tester>().intruder.enableSet.ExtensionSets = new PS_SimpleStatus____EnableSet_Extensions[0];	// a hit with no hit-back settings
+		StageExtras.HitTest("Enemy_Slime", "Normal");
+		EngineHost.Step(Host.AfterCommand);
+		Assert.True(SS(slime).PlayData.HP < hp - 3);
+		NoErrors();
 		StageExtras.HitTest("Enemy_Slime", "Death");
 		EngineHost.Step(Host.AfterCommand);
 		Assert.Equal(0, SS(slime).PlayData.HP);

@@ -234,6 +234,10 @@ public class StageTests : SceneTest
 		Player().transform.position = e[0].transform.position + new Vector3(0, 0, -10);
 		Until(() => Plan(e[0]) == "Approach");
 		Assert.Equal(Player().GetComponent<PS_muRelationship____MoveUnit>(), near.targetedEnemy);
+		StageExtras.HitTest(Player().name, "Death");	// the last attacker dies
+		EngineHost.Step(Host.AfterCommand);
+		near.Targeting(e[0].GetComponent<PS_Targeter____MoveUnit>());
+		Assert.Null(near.targetedEnemy);
 		NoErrors();
 	}
 
