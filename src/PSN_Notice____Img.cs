@@ -26,7 +26,7 @@ public class PSN_Notice____Img : MonoBehaviour {
 			
 		}
 		
-		Destroy(this);
+		Destroy(gameObject);
 		
 	}
 	

@@ -24,6 +24,11 @@ public class PSN_Notice____List : MonoBehaviour {
 		
 		yield return www;
 		
+		if( string.IsNullOrEmpty( www.error ) == false )
+		{
+			Destroy(gameObject);
+			yield break;
+		}
 		NoticePM.ListData = www.text;
 		NoticePM.State = new PSN_Notice____State(www.text, NoticePM.ArraySplitChar);
 		NoticePM.State.Language = lang;

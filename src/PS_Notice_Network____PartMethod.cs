@@ -51,11 +51,11 @@ public class PS_Notice_Network____PartMethod : PS_PartMethod_Run
 	
 	IEnumerator get_Detail_co(string _DetailName)
 	{
-		Detail_www = new WWW( get_FileAddress(_DetailName) );
+		WWW aWWW = Detail_www = new WWW( get_FileAddress(_DetailName) );
 		
-		yield return Detail_www;
+		yield return aWWW;
 		
-		DetailData = Detail_www.text;
+		DetailData = aWWW.text;
 	}
 	public static string DetailData = string.Empty;
 	
@@ -68,13 +68,14 @@ public class PS_Notice_Network____PartMethod : PS_PartMethod_Run
 	
 	IEnumerator set_Texture_co(string _textureAddr)
 	{
-		Texture_www = new WWW(_textureAddr);
+		UITexture aTarget = TextureTarget; // this request's own target and www : a later set_Texture replaces the fields.
+		WWW aWWW = Texture_www = new WWW(_textureAddr);
 		
-		yield return Texture_www;
+		yield return aWWW;
 		
-		if( string.IsNullOrEmpty( Texture_www.error ) == true )
+		if( string.IsNullOrEmpty( aWWW.error ) == true )
 		{
-			TextureTarget.mainTexture = Texture_www.texture;
+			aTarget.mainTexture = aWWW.texture;
 		}
 	}
 	

@@ -79,6 +79,11 @@ public class WebTests : SceneTest
 		Assert.Equal("Weekend event: double gold in every stage, Saturday and Sunday.", Text("DetailLabel"));
 		Assert.Equal("Weekend event: double gold in every stage, Saturday and Sunday.", PS_Notice_Network____PartMethod.DetailData);
 		Assert.Equal(1, Widget<UITexture>("Picture").mainTexture.width);
+		UITexture picture = Widget<UITexture>("Picture"), second = new GameObject("Second").AddComponent<UITexture>();
+		picture.mainTexture = null;
+		PM<PS_Notice_Network____PartMethod>().set_Texture(WebScene.Base + "/ingameNotice/notice_file.png", picture);
+		PM<PS_Notice_Network____PartMethod>().set_Texture(WebScene.Base + "/ingameNotice/notice_file.png", second);	// before the first answer
+		Until(() => picture.mainTexture != null && second.mainTexture != null, 300);
 
 		Do("click ListButton");
 		Start();
