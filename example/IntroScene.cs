@@ -25,7 +25,7 @@ public static class IntroScene
 		for (int i = 0; i < intro.StageSets.Length; i++)
 		{
 			intro.StageSets[i] = new NGUI_IntroScene__StageSet {
-				BackTexture = new Texture { name = "Back_" + Scenes.Shared.Stages[i, 0] },
+				BackTexture = new Texture2D(1, 1) { name = "Back_" + Scenes.Shared.Stages[i, 0] },
 				localPanelName = "StageTitle", localLabelName = Scenes.Shared.Stages[i, 0],
 				sceneDecareSectionName = Scenes.Shared.Stages[i, 1], SceneDecareName = Scenes.Shared.Stages[i, 2] };
 		}

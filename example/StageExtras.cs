@@ -29,7 +29,7 @@ public static class StageExtras
 
 		PS_SupporterLoader____PartMethod sup = g.GetComponentInChildren<PS_SupporterLoader____PartMethod>();
 		NGUI_SupporterCamera_Panel sCamera = Scenes.Panel<NGUI_SupporterCamera_Panel, UI_Linker__NGUI_SupporterCamera_Panel>("NGUI_SupporterCamera_Panel", "Message=Friend");
-		Scenes.Add<UITexture>("SupporterView", sCamera.prefab_UI_Linker).mainTexture = new Texture { name = "SupporterCamera" };
+		Scenes.Add<UITexture>("SupporterView", sCamera.prefab_UI_Linker).mainTexture = new Texture2D(1, 1) { name = "SupporterCamera" };
 		sCamera.Prefab_SupporterCamera = EngineHost.Prefab(Scenes.Add<Camera>("SupporterCamera").gameObject);
 		sup.prefab_sCamera_Panel = sCamera.gameObject;
 		sup.CreateEffects = new[] { StagePrefabs.Blank("Effect_SupporterArrive") };
@@ -174,6 +174,7 @@ public static class StageExtras
 		b.transform.localPosition = at;
 		UISprite sprite = b.gameObject.AddComponent<UISprite>();
 		sprite.spriteName = "Touch_" + name;
+		sprite.pivot = UIWidget.Pivot.BottomLeft;	// NGUI_Control_Panel takes the pad's centre half its size above and right of its position
 		sprite.width = sprite.height = pad ? 200 : 120;
 		if (pad)
 		{

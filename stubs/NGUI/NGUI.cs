@@ -15,6 +15,8 @@ public class UIRoot : MonoBehaviour
 
 public class UIWidget : MonoBehaviour
 {
+	public enum Pivot { TopLeft, Top, TopRight, Left, Center, Right, BottomLeft, Bottom, BottomRight }
+	public Pivot pivot = Pivot.Center;	// where the widget's position sits on it
 	public Color color = Color.white;
 	public int width = 100, height = 100;
 	public float alpha { get { return color.a; } set { color.a = value; } }

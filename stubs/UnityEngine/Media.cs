@@ -54,8 +54,14 @@ namespace UnityEngine
 
 	public class Texture : Object
 	{
+		protected Texture() { }
 		public int width { get; internal set; }
 		public int height { get; internal set; }
+	}
+
+	public class Texture2D : Texture
+	{
+		public Texture2D(int width, int height) { this.width = width; this.height = height; }
 	}
 
 	public class AnimationClip : Object { }

@@ -53,12 +53,12 @@ namespace UnityEngine
 		byte[] bytes => task.IsCompleted ? data : new byte[0];
 		public string text => Encoding.UTF8.GetString(bytes);
 		// a downloaded image: a PNG's size is read from its header
-		public Texture texture
+		public Texture2D texture
 		{
 			get
 			{
 				byte[] d = bytes;
-				Texture t = new Texture();
+				Texture2D t = new Texture2D(0, 0);
 				if (d.Length >= 24 && d[1] == 'P' && d[2] == 'N' && d[3] == 'G')
 				{ t.width = d[16] << 24 | d[17] << 16 | d[18] << 8 | d[19]; t.height = d[20] << 24 | d[21] << 16 | d[22] << 8 | d[23]; }
 				return t;
