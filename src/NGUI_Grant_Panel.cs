@@ -114,7 +114,7 @@ public class NGUI_Grant_Panel : MonoBehaviour {
 	/// </summary>	
 	#region ▶LOCAL API
 	void Grant_Element( ShowResult _result ) {
-		if( _result != ShowResult.Finished ) { return; } // Granted only for a watched ad.
+		if( _result != ShowResult.Finished ) { return; }
 		targetHall.Contained_Item.Grant = UnityEngine.Random.Range( 1, 40+1 ); // + 1 Due to Random Limit..
 		ive_PM.Save_toFile();
 	}

@@ -15,7 +15,7 @@ public class UIRoot : MonoBehaviour
 
 public class UIWidget : MonoBehaviour
 {
-	public enum Pivot { TopLeft, Top, TopRight, Left, Center, Right, BottomLeft, Bottom, BottomRight }
+	public enum Pivot { Center, BottomLeft }
 	public Pivot pivot = Pivot.Center;	// where the widget's position sits on it
 	public Color color = Color.white;
 	public int width = 100, height = 100;
