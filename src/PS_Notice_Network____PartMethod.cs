@@ -37,6 +37,12 @@ public class PS_Notice_Network____PartMethod : PS_PartMethod_Run
 		
 		yield return List_www;
 		
+		if( string.IsNullOrEmpty( List_www.error ) == false )
+		{
+			List_www = null; // a failed list may be asked again.
+			yield break;
+		}
+		
 		ListDatas = List_www.text;
 		
 	}
