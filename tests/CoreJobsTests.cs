@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 using sample_visual_c_sharp_aes256_alrino_net;
 
-// Issue 2, jobs Boot, Saves and Tables.
+// Boot, saves and tables.
 public class CoreJobsTests : SceneTest
 {
 	// Counts what the PicnicSystem hands it.

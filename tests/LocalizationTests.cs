@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Issue 2, Localization: registered labels show the table's text in Language, follow
+// Registered labels show the table's text in Language, follow
 // reLocalization, and the language is remembered in PlayerPrefs across a restart.
 public class LocalizationTests : SceneTest
 {

@@ -1,4 +1,4 @@
-// The jobs of the stage scene, part 2 (issue 5): the rest of a run, through the scenes the example builds.
+// The jobs of the stage scene: the rest of a run, through the scenes the example builds.
 using System;
 using System.IO;
 using System.Linq;

@@ -1,4 +1,4 @@
-// The jobs of the stage scene, part 1 (issue 4): from RFC_Init, Play, Alone into RFC_Forest_Field, as a player plays it.
+// The jobs of the stage scene: from RFC_Init, Play, Alone into RFC_Forest_Field, as a player plays it.
 using System;
 using System.IO;
 using System.Linq;
