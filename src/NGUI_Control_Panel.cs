@@ -131,8 +131,8 @@ public class NGUI_Control_Panel : MonoBehaviour {
 
 	float get_Angle(float _x, float _y)
 	{
-		float slope2 = _y / _x;
-		float rad = Mathf.Atan (slope2);
+		float slope = _y / _x;
+		float rad = Mathf.Atan (slope);
 		float deg = (180.0f / Mathf.PI) * rad;
 
 		if (_x > 0)

@@ -740,23 +740,23 @@ ui_Inventory.enchantButton_Panel.alpha = 0f;
 ui_Inventory.grantButton_Panel.alpha = 0f;
 }
 
-        string carrerArrow = string.Empty;
+        string arrow = string.Empty;
         if (t_hall.Contained_Item.Enchant > 0)
         {
-            carrerArrow += string.Format("+{0}", t_hall.Contained_Item.Enchant);
+            arrow += string.Format("+{0}", t_hall.Contained_Item.Enchant);
         }
 
         if (t_hall.Contained_Item.Grant > 0)
         {
-            if (!string.IsNullOrEmpty(carrerArrow))
+            if (!string.IsNullOrEmpty(arrow))
             {
-                carrerArrow += ", ";
+                arrow += ", ";
             }
 
-            carrerArrow += string.Format("{0}%", t_hall.Contained_Item.Grant);
+            arrow += string.Format("{0}%", t_hall.Contained_Item.Grant);
         }
 
-        ui_Inventory.DetailViewEnchantLabel.text = carrerArrow;
+        ui_Inventory.DetailViewEnchantLabel.text = arrow;
     }
 
     private void ReSearch_BaseInventory()
@@ -827,11 +827,11 @@ ui_Inventory.grantButton_Panel.alpha = 0f;
         PS_InventorySystem____Inventory t_inv = this.BaseInventories[BaseInventory_SelectedIndex];
         PS_InventorySystem____InventoryHall baseHall = t_inv.HallList[SelectedHall];
         
-        PS_InventorySystem____InventoryHall cityHall = get_EquipHall();
+        PS_InventorySystem____InventoryHall equipHall = get_EquipHall();
         PS_ItemManager___Item tItem = baseHall.Contained_Item;
 
-        baseHall.Contained_Item = cityHall.Contained_Item;
-        cityHall.Contained_Item = tItem;
+        baseHall.Contained_Item = equipHall.Contained_Item;
+        equipHall.Contained_Item = tItem;
 
         chara.Equip();
         iven_PM.Save_toFile();

@@ -88,8 +88,8 @@ public class NGUI_Revive_Panel : MonoBehaviour {
     // 캐릭터 데이터 저장
     PS_InventorySystem____PartMethod IS_script = (PS_InventorySystem____PartMethod)PicnicSystem.My.Loaded_Methods[typeof(PS_InventorySystem____PartMethod).Name];
     IS_script.Save_toFile();
-    PS_StatusInitializer____PartMethod SL_script = (PS_StatusInitializer____PartMethod)PicnicSystem.My.Loaded_Methods[typeof(PS_StatusInitializer____PartMethod).Name];
-    SL_script.Save_FileLoadedCharacters();
+    PS_StatusInitializer____PartMethod SF_script = (PS_StatusInitializer____PartMethod)PicnicSystem.My.Loaded_Methods[typeof(PS_StatusInitializer____PartMethod).Name];
+    SF_script.Save_FileLoadedCharacters();
 
     return nguiScript;
   }

@@ -17,7 +17,7 @@ public class PS_Item_GetSystem____Region : PS_riSystem____Region {
         capsule.radius = 0.7f;
         capsule.height = 2.0f;
 
-        PS_Item_GetSystem____Region takeItem = rgIt.AddComponent< PS_Item_GetSystem____Region >();
-        takeItem.AutoSet();
+        PS_Item_GetSystem____Region region = rgIt.AddComponent< PS_Item_GetSystem____Region >();
+        region.AutoSet();
     }
 }

@@ -19,15 +19,15 @@ public class PS_ItempDrop____PartMethod : PS_PartMethod, PS_riSystem____iTouchAf
 		PS_SimpleStatus____MoveUnit direction = cd.intruder.ssMU;
 		PS_SimpleStatus____MoveUnit target = cd.region.ssMU;
 
-		PS_ItempDrop____MoveUnit ItemDrop = target.GetComponent<PS_ItempDrop____MoveUnit> ();
+		PS_ItempDrop____MoveUnit dropMU = target.GetComponent<PS_ItempDrop____MoveUnit> ();
 
-		if (ItemDrop == null )	return;
+		if (dropMU == null )	return;
 
 		// 드랍.
-		ItemDrop.Drop();
+		dropMU.Drop();
 
 		// ItemDrop 삭제.
-		Object.Destroy(ItemDrop);
+		Object.Destroy(dropMU);
 
 	}
 	public void TouchAfter(System.Object _report)

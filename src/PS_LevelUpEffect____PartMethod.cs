@@ -5,7 +5,7 @@ public class PS_LevelUpEffect____PartMethod : PS_PartMethod, PS_riSystem____iTou
 {
 	public GameObject[] prefab_Effects = new GameObject[0];
 
-	void ItemEffect_Entry(System.Object _report)
+	void LevelUpEffect_Entry(System.Object _report)
 	{
 		PS_SimpleStatus____CountDamage cd = _report as PS_SimpleStatus____CountDamage;
 		if ( cd == null) return;
@@ -29,7 +29,7 @@ public class PS_LevelUpEffect____PartMethod : PS_PartMethod, PS_riSystem____iTou
 	}
 	public void TouchAfter(System.Object _report)
 	{
-		ItemEffect_Entry(_report);
+		LevelUpEffect_Entry(_report);
 	}
 
 	public override void AllCreated()

@@ -251,8 +251,8 @@ public class PS_ParallelPlanner____MoveUnit : MoveUnit
 		
 		public bool checkNegativeKey (string[] _nagativeKey)
 		{
-				foreach (string aPKey in _nagativeKey) {
-						if (checkKey (aPKey) == true) {
+				foreach (string aNKey in _nagativeKey) {
+						if (checkKey (aNKey) == true) {
 								return false;
 						}
 				}

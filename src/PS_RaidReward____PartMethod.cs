@@ -18,7 +18,7 @@ public class PS_RaidReward____PartMethod : PS_PartMethod
 	public void takeReward(string _sceneType, string _sceneID, int StageLevel, List<PS_ItemManager___Item> hasItemList, List<PS_ItemManager___Item> nohasItemList)
 	{
 		// 스테이지 속성 획득.
-		PS_RaidReward____StageSet rewardSet = PS_RaidReward____RewardSet(_sceneType, _sceneID, StageLevel);
+		PS_RaidReward____StageSet rewardSet = get_StageSet(_sceneType, _sceneID, StageLevel);
 
 		if (rewardSet == null)	return;
 
@@ -28,9 +28,9 @@ public class PS_RaidReward____PartMethod : PS_PartMethod
 			if (endRate > set.takeRate)	continue;
 
 			// 출력 개수 정리.
-			int droopGap = set.Count_Max - set.Count_Min;
-			int isRated = Random.Range(0,droopGap+1);
-			long use_DropCount = isRated + set.Count_Min;
+			int dropGap = set.Count_Max - set.Count_Min;
+			int extraCount = Random.Range(0,dropGap+1);
+			long use_DropCount = extraCount + set.Count_Min;
 
 			// 보상 들어가기 시도.
 			bool tryResult = ivn_PM.into_Item( set.iBD.TypeID, use_DropCount );
@@ -63,7 +63,7 @@ public class PS_RaidReward____PartMethod : PS_PartMethod
 	}
 
 	// 스테이지에 맞는 보상 목록 찾기.
-	PS_RaidReward____StageSet PS_RaidReward____RewardSet(string _sceneType, string _sceneID, int _lv)
+	PS_RaidReward____StageSet get_StageSet(string _sceneType, string _sceneID, int _lv)
 	{
 		foreach( PS_RaidReward____StageSet set in RewardSets)
 		{

@@ -20,8 +20,8 @@ public class PS_SimpleStatus____Action_iEnabler : PS_ParallelPlanner____ActionEn
         targetObjs = pMU.get_MakerObjs(targetObject);
         foreach (GameObject targetObj in targetObjs)
         {
-            PS_SimpleStatus____Intruder riSys = targetObj.GetComponent<PS_SimpleStatus____Intruder>();
-            riSys.enableSet = enableSet;
+            PS_SimpleStatus____Intruder intruder = targetObj.GetComponent<PS_SimpleStatus____Intruder>();
+            intruder.enableSet = enableSet;
             targetObj.SetActive(true);
         }
     }

@@ -35,23 +35,23 @@ public class PS_SimpleStatus____BaseCoreData : PS_SimpleStatus____CoreDataElemen
     /// <summary> 베이스 코어의 계산 </summary>
     private PS_SimpleStatus____CoreData baseCount(PS_SimpleStatus____SkilledData _skData)
     {
-        PS_SimpleStatus____CoreData CountedData = new PS_SimpleStatus____CoreData();
+        PS_SimpleStatus____CoreData counted = new PS_SimpleStatus____CoreData();
         int sumCount = _skData.LV - 1;
-        CountedData.AP = excelData.base_AP + excelData.Adding_AP * sumCount;
-        CountedData.DP = excelData.base_DP + excelData.Adding_DP * sumCount;
-        CountedData.HP = excelData.base_HP + excelData.Adding_HP * sumCount;
-        CountedData.RP = excelData.base_RP + excelData.Adding_RP * sumCount;
-        CountedData.SP = excelData.base_SP + excelData.Adding_SP * sumCount;
-        CountedData.AGr = excelData.base_AGr + excelData.Adding_AGr * sumCount;
-        CountedData.AFi = excelData.base_AFi + excelData.Adding_AFi * sumCount;
-        CountedData.AIc = excelData.base_AIc + excelData.Adding_AIc * sumCount;
-        CountedData.AVe = excelData.base_AVe + excelData.Adding_AVe * sumCount;
-        CountedData.APa = excelData.base_APa + excelData.Adding_APa * sumCount;
-        CountedData.RGr = excelData.base_RGr + excelData.Adding_RGr * sumCount;
-        CountedData.RFi = excelData.base_RFi + excelData.Adding_RFi * sumCount;
-        CountedData.RIc = excelData.base_RIc + excelData.Adding_RIc * sumCount;
-        CountedData.RVe = excelData.base_RVe + excelData.Adding_RVe * sumCount;
-        CountedData.RPa = excelData.base_RPa + excelData.Adding_RPa * sumCount;
-        return CountedData;
+        counted.AP = excelData.base_AP + excelData.Adding_AP * sumCount;
+        counted.DP = excelData.base_DP + excelData.Adding_DP * sumCount;
+        counted.HP = excelData.base_HP + excelData.Adding_HP * sumCount;
+        counted.RP = excelData.base_RP + excelData.Adding_RP * sumCount;
+        counted.SP = excelData.base_SP + excelData.Adding_SP * sumCount;
+        counted.AGr = excelData.base_AGr + excelData.Adding_AGr * sumCount;
+        counted.AFi = excelData.base_AFi + excelData.Adding_AFi * sumCount;
+        counted.AIc = excelData.base_AIc + excelData.Adding_AIc * sumCount;
+        counted.AVe = excelData.base_AVe + excelData.Adding_AVe * sumCount;
+        counted.APa = excelData.base_APa + excelData.Adding_APa * sumCount;
+        counted.RGr = excelData.base_RGr + excelData.Adding_RGr * sumCount;
+        counted.RFi = excelData.base_RFi + excelData.Adding_RFi * sumCount;
+        counted.RIc = excelData.base_RIc + excelData.Adding_RIc * sumCount;
+        counted.RVe = excelData.base_RVe + excelData.Adding_RVe * sumCount;
+        counted.RPa = excelData.base_RPa + excelData.Adding_RPa * sumCount;
+        return counted;
     }
 }

@@ -94,12 +94,12 @@ public class PS_SimpleStatus____CountDamage
             return;
 
         ///////////////////////////////// 실제 경험치 로직 부분
-        PS_SimpleStatus____PartMethod ssI = (PS_SimpleStatus____PartMethod)PicnicSystem.My.Loaded_Methods[typeof(PS_SimpleStatus____PartMethod).Name];
-        this.geted_EXP = ssI.gainExp.get_GainExp(this.region.ssMU.SkilledData.LV, this.region.ssMU.name);
+        PS_SimpleStatus____PartMethod ss_PM = (PS_SimpleStatus____PartMethod)PicnicSystem.My.Loaded_Methods[typeof(PS_SimpleStatus____PartMethod).Name];
+        this.geted_EXP = ss_PM.gainExp.get_GainExp(this.region.ssMU.SkilledData.LV, this.region.ssMU.name);
         Me_SSMU.SkilledData.Exp += geted_EXP;
 
         int nowLevel = Me_SSMU.SkilledData.LV;
-        Me_SSMU.SkilledData.LV = ssI.Exp.get_Level(Me_SSMU.SkilledData.Exp);
+        Me_SSMU.SkilledData.LV = ss_PM.Exp.get_Level(Me_SSMU.SkilledData.Exp);
         this.rizingLevel = Me_SSMU.SkilledData.LV - nowLevel;
         if (rizingLevel > 0)
         {
@@ -107,8 +107,8 @@ public class PS_SimpleStatus____CountDamage
             Me_SSMU.LevelUp(Me_SSMU.SkilledData.LV);
         }
 
-        Me_SSMU.SkilledData.NextLevelEXP = ssI.Exp.get_exp(Me_SSMU.SkilledData.LV + 1);
-        Me_SSMU.SkilledData.nowLevelStartExp = ssI.Exp.get_exp(Me_SSMU.SkilledData.LV);
+        Me_SSMU.SkilledData.NextLevelEXP = ss_PM.Exp.get_exp(Me_SSMU.SkilledData.LV + 1);
+        Me_SSMU.SkilledData.nowLevelStartExp = ss_PM.Exp.get_exp(Me_SSMU.SkilledData.LV);
     }
 
     private float ConutAttribute(ref float _attrib_Atk, ref float _attrib_AtkRate, ref float _attrib_Res)

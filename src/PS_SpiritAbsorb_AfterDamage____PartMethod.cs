@@ -36,10 +36,10 @@ public class PS_SpiritAbsorb_AfterDamage____PartMethod : PS_PartMethod
         <PS_SpiritAbsorb_AfterDamage____MoveUnit> temp = new System.Collections.Generic.List
         <PS_SpiritAbsorb_AfterDamage____MoveUnit>();
 
-        foreach (PS_SpiritAbsorb_AfterDamage____MoveUnit ssm in SpiritList)
+        foreach (PS_SpiritAbsorb_AfterDamage____MoveUnit spirit in SpiritList)
         {
-            if (ssm == null) continue;
-            temp.Add(ssm);
+            if (spirit == null) continue;
+            temp.Add(spirit);
         }
 
         SpiritList = temp;

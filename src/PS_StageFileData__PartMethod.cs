@@ -20,9 +20,9 @@ public class PS_StageFileData____PartMethod : PS_PartMethod
 		get{
 			PS_StageFileData____Data[] TotalDatas = LoadedDatas;
 			Dictionary<string,PS_StageFileData____Data> pairs = new Dictionary<string, PS_StageFileData____Data>();
-			foreach ( PS_StageFileData____Data set in TotalDatas)
+			foreach ( PS_StageFileData____Data data in TotalDatas)
 			{
-				pairs.Add(set.StageName, set);
+				pairs.Add(data.StageName, data);
 			}
 
 			List<PS_StageFileData____Data> useDatas = new List<PS_StageFileData____Data>();

@@ -79,8 +79,8 @@ public class PS_SupporterLoader____PartMethod : PS_PartMethod_Run , PS_muLifeMan
 		GameObject selectedPrefab = get_SelectedPrefab();
 		SupportRequest = new PSMU_LifeManager__RegRequest(selectedPrefab.tag, selectedPrefab.name, ctrlChar.transform.position, Vector3.zero, new Vector3(1,1,1), new string[0], new string[0]);
 
-		PS_muRelationship____MoveUnit garRelation = ctrlChar.GetComponent<PS_muRelationship____MoveUnit> ();
-		SupportRequest.subInfors.Add( typeof(PS_muRelationship____SubInfor_atCreate).Name, new PS_muRelationship____SubInfor_atCreate(garRelation.Player.Name, null));
+		PS_muRelationship____MoveUnit rMU = ctrlChar.GetComponent<PS_muRelationship____MoveUnit> ();
+		SupportRequest.subInfors.Add( typeof(PS_muRelationship____SubInfor_atCreate).Name, new PS_muRelationship____SubInfor_atCreate(rMU.Player.Name, null));
 
 		lManager.RequestList.Add(SupportRequest);
 	}

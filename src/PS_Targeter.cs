@@ -201,14 +201,14 @@ public class PS_Targeter____Set
 				
 				
 				PS_muRelationship____MoveUnit aRES = null;
-				float aBestSqrDis = float.MaxValue;
+				float aBestDis = float.MaxValue;
 				for (int i = 0; i < _Enemies.Length; i++) {
 						PS_muRelationship____MoveUnit aE = _Enemies [i];
-						float aNowSqrDis = Vector3.Distance (aPos, aE.Position);
+						float aNowDis = Vector3.Distance (aPos, aE.Position);
 						
-						if (aRES == null || aBestSqrDis > aNowSqrDis) {
+						if (aRES == null || aBestDis > aNowDis) {
 								aRES = aE;
-								aBestSqrDis = aNowSqrDis;
+								aBestDis = aNowDis;
 								continue;
 						}
 				}

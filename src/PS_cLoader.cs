@@ -162,19 +162,19 @@ public class PS_cLoader_fSS____PartMethod : PS_PartMethod_Run , PS_muLifeManager
 
 		public override void once_LateUpdate ()
 		{
-				PS_cLoader_fSS____CtrlCharacter aFinded = FindCtrlCharacter ();
-				overDelete (aFinded);
+				PS_cLoader_fSS____CtrlCharacter aCtrlCha = FindCtrlCharacter ();
+				overDelete (aCtrlCha);
 				
-				createCharacter (aFinded);
+				createCharacter (aCtrlCha);
 		}
 		
 		public override void once_OnGUI ()
 		{
 		}
 		
-		void overDelete (PS_cLoader_fSS____CtrlCharacter latelyAP_MU)
+		void overDelete (PS_cLoader_fSS____CtrlCharacter _ctrlCha)
 		{
-				if (latelyAP_MU == null) {
+				if (_ctrlCha == null) {
 						return;
 				}
 				
@@ -188,9 +188,9 @@ public class PS_cLoader_fSS____PartMethod : PS_PartMethod_Run , PS_muLifeManager
 						}
 						
 				
-						float aSqrDis = Vector3.Distance (aInfor.pData.LoadPosition, latelyAP_MU.Position);
+						float aDis = Vector3.Distance (aInfor.pData.LoadPosition, _ctrlCha.Position);
 						//아래는 deleting - 제한을 두는 코드
-						if (EnemyDelete_Range > aSqrDis) {
+						if (EnemyDelete_Range > aDis) {
 								continue;
 						}
 						
@@ -199,7 +199,7 @@ public class PS_cLoader_fSS____PartMethod : PS_PartMethod_Run , PS_muLifeManager
 				}
 		}
 		
-		void createCharacter (PS_cLoader_fSS____CtrlCharacter latelyAP_MU)
+		void createCharacter (PS_cLoader_fSS____CtrlCharacter _ctrlCha)
 		{
 				foreach (PS_cLoader_fSS____LoadInfor aInfor in LoadInfors) {
 			
@@ -222,12 +222,12 @@ public class PS_cLoader_fSS____PartMethod : PS_PartMethod_Run , PS_muLifeManager
 			
 				
 						if (aInfor.pData.ApplyCreateRange == true) {
-					if (latelyAP_MU == null) {
+					if (_ctrlCha == null) {
 							continue;
 					}
-					float aSqrDis = Vector3.Distance (aInfor.pData.LoadPosition, latelyAP_MU.Position);
+					float aDis = Vector3.Distance (aInfor.pData.LoadPosition, _ctrlCha.Position);
 					//아래는 생성을 제한두는 코드입니다.
-					if (EnemyCreate_Range < aSqrDis) {
+					if (EnemyCreate_Range < aDis) {
 							continue;
 					}
 						}
@@ -253,13 +253,13 @@ public class PS_cLoader_fSS____PartMethod : PS_PartMethod_Run , PS_muLifeManager
 		public PS_cLoader_fSS____CtrlCharacter FindCtrlCharacter ()
 		{
 				if (_FindedCtrlCharacter == null) {
-						GameObject[] aPrefabs = lifeManager.All_ObjectList.ToArray ();
-						foreach (GameObject aPrefab in aPrefabs) {
-								if (aPrefab == null) {
+						GameObject[] aObjs = lifeManager.All_ObjectList.ToArray ();
+						foreach (GameObject aObj in aObjs) {
+								if (aObj == null) {
 										continue;
 								}
 								
-								PS_cLoader_fSS____CtrlCharacter aCtrlCharacter = aPrefab.GetComponent <PS_cLoader_fSS____CtrlCharacter> ();
+								PS_cLoader_fSS____CtrlCharacter aCtrlCharacter = aObj.GetComponent <PS_cLoader_fSS____CtrlCharacter> ();
 								if (aCtrlCharacter == null) {
 										continue;
 								}
@@ -327,8 +327,8 @@ public class PS_cLoader_fSS____ConatactCheckAction : PS_ParallelPlanner____Actio
 				}
 				
 				
-				float aSqrDis = Vector3.Distance (aCtrlCha.Position, pMU.Position);
-				if (aSqrDis < ContactedDistance) {
+				float aDis = Vector3.Distance (aCtrlCha.Position, pMU.Position);
+				if (aDis < ContactedDistance) {
 						GameObject.Destroy (this.gameObject);
 						return;
 				}
@@ -354,8 +354,8 @@ public class PS_cLoader_fSS____ConditionOver : PS_ParallelPlanner____Condition
 						return false;
 				}
                 
-				float aSqrDis = Vector3.Distance (_ppMU.Position, aCtrlCha.Position);
-				if (aSqrDis > overDistance) {
+				float aDis = Vector3.Distance (_ppMU.Position, aCtrlCha.Position);
+				if (aDis > overDistance) {
 						return true;
 				}
 				

@@ -27,8 +27,8 @@ public class PS_ignore10 : MonoBehaviour
 		PS_ignore10 iG = obj.AddComponent<PS_ignore10>();
 		iG.ignoreEntry(_OwnerObj);
 
-		PS_withDeleter____PartMethod delicater = (PS_withDeleter____PartMethod)PicnicSystem.My.Loaded_Methods[ typeof(PS_withDeleter____PartMethod).Name];
-		delicater.AllSetList.Add(new PS_withDeleter____OneSet(_OwnerObj, obj, 10));
+		PS_withDeleter____PartMethod wdPM = (PS_withDeleter____PartMethod)PicnicSystem.My.Loaded_Methods[ typeof(PS_withDeleter____PartMethod).Name];
+		wdPM.AllSetList.Add(new PS_withDeleter____OneSet(_OwnerObj, obj, 10));
 		return iG;
 	}
 }

@@ -234,10 +234,10 @@ public class PS_riSystem____Intruder : MonoBehaviour
     {
         System.Collections.Generic.List<PS_riSystem____MoveUnit> reserved = new System.Collections.Generic.List<PS_riSystem____MoveUnit>();
 
-        foreach (PS_riSystem____MoveUnit MU in this.ContactedList)
+        foreach (PS_riSystem____MoveUnit mu in this.ContactedList)
         {
-            if (MU == null) continue;
-            reserved.Add(MU);
+            if (mu == null) continue;
+            reserved.Add(mu);
         }
 
         this.ContactedList = reserved;

@@ -15,8 +15,8 @@ public class PS_sf_Hit____Data_MoveUnit : MoveUnit
     {
         System.Collections.Generic.List<PS_sf_Hit____Data> slotList = new System.Collections.Generic.List<PS_sf_Hit____Data>();
 
-        foreach (PS_sf_Hit____Data CM in hit_DPM.Orders)
-            if (CM.GameObjName == _gameObj.name) slotList.Add(CM);
+        foreach (PS_sf_Hit____Data data in hit_DPM.Orders)
+            if (data.GameObjName == _gameObj.name) slotList.Add(data);
 
         PS_sf_Hit____Data[] hitDatas = slotList.ToArray();
 

@@ -100,13 +100,13 @@ public class PS_SimpleStatus____gainEXP
 
     void researchAllData(PS_ExcelDatas____PartMethod _eDataPM)
     {
-        List<PS_SimpleStatus____gainEXP_Table> ggEXP_Table = new List<PS_SimpleStatus____gainEXP_Table>();
-        WorkBook books = _eDataPM.get_WorkBook<PS_SimpleStatus____gainEXP_TableRow>();
-        foreach ( Sheet sheet in books.Sheets )
+        List<PS_SimpleStatus____gainEXP_Table> tables = new List<PS_SimpleStatus____gainEXP_Table>();
+        WorkBook book = _eDataPM.get_WorkBook<PS_SimpleStatus____gainEXP_TableRow>();
+        foreach ( Sheet sheet in book.Sheets )
         {
-            ggEXP_Table.Add(new PS_SimpleStatus____gainEXP_Table(_eDataPM, sheet.Name));
+            tables.Add(new PS_SimpleStatus____gainEXP_Table(_eDataPM, sheet.Name));
         }
-        gainExpTables = ggEXP_Table.ToArray();
+        gainExpTables = tables.ToArray();
     }
 
     public long get_GainExp(int _lv, string CharacterName)

@@ -14,10 +14,10 @@ public class UI_Linker__CharacterSelect__NGUI_IntroScene : MonoBehaviour {
 
   public void Init(NGUI_IntroScene _nguiIntroScene) {
     nguiIntroScene = _nguiIntroScene;
-    CarrerButton_Event();
+    CharacterSelectButton_Event();
   }
 
-  private void CarrerButton_Event() {
+  private void CharacterSelectButton_Event() {
     previewButton.onClick.Add(new EventDelegate(nguiIntroScene, "OnClick_CharacterSelect_Preview"));
     nextButton.onClick.Add(new EventDelegate(nguiIntroScene, "Onclick_CharacterSelect_Next"));
   }

@@ -36,9 +36,9 @@ public class UI_Linker__Inventory__NGUI_IntroScene : MonoBehaviour {
 
   private void IventoryButton_Event() {
     for (int a = 0; a < iveHall_IconsButton.Length; a++) {
-      UIButton _ = iveHall_IconsButton[a];
+      UIButton button = iveHall_IconsButton[a];
       string cmd = string.Format("Ive_OnClick_Hall_{0}", a);
-      _.onClick.Add(new EventDelegate(nguiIntroScene, cmd));
+      button.onClick.Add(new EventDelegate(nguiIntroScene, cmd));
     }
     Button_TakeOff.onClick.Add(new EventDelegate(nguiIntroScene, "Ive_OnClick_TakeOff"));
     iveIndexer_RightArrow.onClick.Add(new EventDelegate(nguiIntroScene, "Ive_OnClick_RightArrow"));
