@@ -93,8 +93,7 @@ public class NGUI_Enchant_Panel : MonoBehaviour {
     }
 	void Show_ItemName() {
         PS_NGUI_Localization____Data dummy1_data = local_PM.get_Data( iBD.Name_LocalTopPanel, iBD.Name_LocalID );
-        string dummy1 = dummy1_data.DataDic[ local_PM.Language ];
-        UI_Linker.Label_ItemName.text = dummy1;
+        UI_Linker.Label_ItemName.text = dummy1_data.DataDic[ local_PM.Language ];
     }
 	#endregion
 	

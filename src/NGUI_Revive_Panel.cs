@@ -38,17 +38,13 @@ public class NGUI_Revive_Panel : MonoBehaviour {
     PS_ignore10.selfCreate(ss_MU.gameObject);
     ss_MU.LevelUp(ss_MU.SkilledData.LV);
 
-    string p1= "Revive#Stop";
-    string p2 = "Revive#Back";
-    string p3 = "Revive#Front";
-    
     if (lanim_MU__CtrlChar.absoluteAnimStop) {
-      pp_MU.SetKey(p1);
+      pp_MU.SetKey("Revive#Stop");
     } else {
       if (lanim_MU__CtrlChar.isBackDown()) {
-        pp_MU.SetKey(p2);
+        pp_MU.SetKey("Revive#Back");
       } else {
-        pp_MU.SetKey(p3);
+        pp_MU.SetKey("Revive#Front");
       }
     }
 

@@ -67,23 +67,21 @@ public class NGUI_Sell_Panel : MonoBehaviour {
         UI_Linker.Sprite_Icon.spriteName = iBD.NGUI_IconImage;
     }
     void Show_ItemName() {
-        PS_NGUI_Localization____Data k = local_PM.get_Data( iBD.Name_LocalTopPanel, iBD.Name_LocalID );
-        string kk = k.DataDic[ local_PM.Language ];
-        UI_Linker.Label_ItemName.text = kk;
+        PS_NGUI_Localization____Data nld = local_PM.get_Data( iBD.Name_LocalTopPanel, iBD.Name_LocalID );
+        UI_Linker.Label_ItemName.text = nld.DataDic[ local_PM.Language ];
     }
 
 	
 	long get_SetCount() {
 		long result = -1;
-		bool tedas_bank = long.TryParse( UI_Linker.Label_Qty.text, out result ); if( tedas_bank == false ) { return 0; }
+		if( long.TryParse( UI_Linker.Label_Qty.text, out result ) == false ) { return 0; }
 		
 		return result;
 	}
 	long get_takeGold() {
 		long itemCount = get_SetCount();
 		
-		long takeGold = itemCount * iBD.SellCost;
-		return takeGold;
+		return itemCount * iBD.SellCost;
 	}
 	#endregion
 	

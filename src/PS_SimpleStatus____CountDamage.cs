@@ -51,8 +51,7 @@ public class PS_SimpleStatus____CountDamage
     {
         pureDamage = _HitCore.DP - _AtkCore.AP;
         pureDamage *= -1;
-        int FinalDamage = (int)(pureDamage * intruder.enableSet.DamageRate);
-        pureDamage = FinalDamage;
+        pureDamage = (int)(pureDamage * intruder.enableSet.DamageRate);
 
         realDamage = pureDamage;
         if (realDamage < 1)

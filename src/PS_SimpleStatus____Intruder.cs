@@ -46,9 +46,7 @@ public class PS_SimpleStatus____Intruder : PS_riSystem____Intruder
         if (charaRegion == null) return null;
 
         // damage class 처리 및 reference
-        PS_SimpleStatus____CountDamage report = new PS_SimpleStatus____CountDamage(this, charaRegion);
-
-        return report;
+        return new PS_SimpleStatus____CountDamage(this, charaRegion);
     }
 
     /// <summary>

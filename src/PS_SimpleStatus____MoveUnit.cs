@@ -102,8 +102,7 @@ public class PS_SimpleStatus____MoveUnit : MoveUnit
         float disLV = SkilledData.NextLevelEXP - SkilledData.nowLevelStartExp;
         if (disLV == 0)
             return 0.0f;
-        float rtnVal = (SkilledData.Exp - SkilledData.nowLevelStartExp) / disLV;
-        return rtnVal;
+        return (SkilledData.Exp - SkilledData.nowLevelStartExp) / disLV;
     }
 
     public int get_Level()

@@ -84,8 +84,7 @@ public class PS_SimpleStatus____PartMethod
         PS_SimpleStatus____eData des = this.get_ExcellData(_sheetName, _chaName);
         if (des == null)
             return null;
-        PS_SimpleStatus____PlayData playdata = new PS_SimpleStatus____PlayData(des, 1);
-        return playdata;
+        return new PS_SimpleStatus____PlayData(des, 1);
     }
 
     public PS_SimpleStatus____eData get_ExcellData(string _sheetName, string _chaName)

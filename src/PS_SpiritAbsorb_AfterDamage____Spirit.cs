@@ -54,8 +54,7 @@ public class PS_SpiritAbsorb_AfterDamage____Spirit : MonoBehaviour
         EndPositon += Target_ssMU.transform.up * (AdjustEndPosition.y + DistanceToUp);
         EndPositon += Target_ssMU.transform.right * AdjustEndPosition.x;
 
-        Vector3 UpdatePosition = Vector3.Lerp(StartPositon, EndPositon, RateToEnd);
-        transform.position = UpdatePosition;
+        transform.position = Vector3.Lerp(StartPositon, EndPositon, RateToEnd);
 
         // 도착한 시점에서
         if (RateToEnd == 1)

@@ -18,9 +18,8 @@ public class PS_StageFileData____PartMethod : PS_PartMethod
 	public PS_StageFileData____Data[] IntoAbleStages
 	{
 		get{
-			PS_StageFileData____Data[] TotalDatas = LoadedDatas;
 			Dictionary<string,PS_StageFileData____Data> pairs = new Dictionary<string, PS_StageFileData____Data>();
-			foreach ( PS_StageFileData____Data data in TotalDatas)
+			foreach ( PS_StageFileData____Data data in LoadedDatas)
 			{
 				pairs.Add(data.StageName, data);
 			}
@@ -81,11 +80,10 @@ public class PS_StageFileData____PartMethod : PS_PartMethod
 	}
 	string get_FullPath(string _StageSheetName)
 	{
-		string fullPath = string.Format ("{0}/{1}.{2}"
+		return string.Format ("{0}/{1}.{2}"
 		                               , Application.persistentDataPath
 		                               , _StageSheetName
 		                               , FileSuffix);
-		return fullPath;
 	}
 
 	public void Save(string stageSheetName, int LV)

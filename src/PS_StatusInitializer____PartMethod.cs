@@ -38,10 +38,8 @@ public class PS_StatusInitializer____PartMethod : PS_PartMethod, PS_muLifeManage
 			return;
 		}
 		
-		PS_CharacterFileData____Data cfd
+		s_mu.used_cFData
 		= (PS_CharacterFileData____Data)_request.subInfors[ typeof(PS_CharacterFileData____Data).Name ];
-		
-		s_mu.used_cFData = cfd;
 		
 		Loaded_MUs_fromFile.Add(s_mu);
 		

@@ -347,8 +347,6 @@ public class PS_Targeter____Condition : PS_ParallelPlanner____Condition
 		bool checkTargeting (PS_ParallelPlanner____MoveUnit _ppMU)
 		{
 		
-				PS_Targeter____MoveUnit aMU = _ppMU.GetComponent <PS_Targeter____MoveUnit> ();
-				
 				PS_Targeter____MoveUnit aTargeting = _ppMU.GetComponent <PS_Targeter____MoveUnit> ();
 				PS_Targeter____Set aSet = aTargeting.get_TargetSet (Key);
 				

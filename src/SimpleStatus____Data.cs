@@ -55,8 +55,7 @@ public class PS_SimpleStatus____PlayData
 
     public void rateFillHP(float _rate)
     {
-        float fullHP = (maxHP * _rate);
-        HP += (int)fullHP;
+        HP += (int)(maxHP * _rate);
         if (HP > maxHP)
             HP = maxHP;
     }
@@ -70,8 +69,7 @@ public class PS_SimpleStatus____PlayData
 
     public void rateFillSP(float _rate)
     {
-        float fullSP = (maxSP * _rate);
-        SP += (int)fullSP;
+        SP += (int)(maxSP * _rate);
         if (SP > maxSP)
             SP = maxSP;
     }
