@@ -23,10 +23,10 @@ public class NGUI_ExitWindow_Panel : MonoBehaviour {
   }
 
   public static NGUI_ExitWindow_Panel Self_Create(GameObject _prefab) {
-    GameObject Obj = (GameObject)Instantiate(_prefab);
+    GameObject Obj = Instantiate(_prefab);
     NGUI_ExitWindow_Panel nguiScript = Obj.GetComponent<NGUI_ExitWindow_Panel>();
 
-    GameObject Obj2 = (GameObject)Instantiate(nguiScript.prefab_UI_Linker);
+    GameObject Obj2 = Instantiate(nguiScript.prefab_UI_Linker);
     nguiScript.UI_Linker = Obj2.GetComponent<UI_Linker__NGUI_ExitWindow_Panel>();
 
     Obj2.transform.parent = UIRoot.list[0].transform;

@@ -45,11 +45,11 @@ public class NGUI_NewCharacter_Panel : MonoBehaviour {
 
   // 셀프 생성
   public static NGUI_NewCharacter_Panel Self_Create(GameObject _prefab) {
-    GameObject Obj = (GameObject)Instantiate(_prefab);
+    GameObject Obj = Instantiate(_prefab);
     NGUI_NewCharacter_Panel nguiScript = Obj.GetComponent<NGUI_NewCharacter_Panel>();
 
     // UI_Linker 생성, 연결
-    GameObject Obj2 = (GameObject)Instantiate(nguiScript.prefab_UI_Linker);
+    GameObject Obj2 = Instantiate(nguiScript.prefab_UI_Linker);
     nguiScript.UI_Linker = Obj2.GetComponent<UI_Linker__NGUI_NewCharacter_Panel>();
 
     Obj2.transform.parent = UIRoot.list[0].transform;

@@ -59,12 +59,12 @@ public class NGUI_Revive_Panel : MonoBehaviour {
 
   // 셀프 생성
   public static NGUI_Revive_Panel Self_Create(GameObject _prefab, PS_SimpleStatus____MoveUnit _ss_MU) {
-    GameObject Obj = (GameObject)Instantiate(_prefab);
+    GameObject Obj = Instantiate(_prefab);
 
     NGUI_Revive_Panel nguiScript = Obj.GetComponent<NGUI_Revive_Panel>();
     nguiScript.ss_MU = _ss_MU;
     // UI_Linker 생성, 연결
-    GameObject Obj2 = (GameObject)Instantiate(nguiScript.prefab_UI_Linker);
+    GameObject Obj2 = Instantiate(nguiScript.prefab_UI_Linker);
     nguiScript.UI_Linker = Obj2.GetComponent<UI_Linker__NGUI_Revive_Panel>();
 
     Obj2.transform.parent = UIRoot.list[0].transform;

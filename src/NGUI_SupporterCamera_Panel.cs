@@ -31,7 +31,7 @@ public class NGUI_SupporterCamera_Panel : MonoBehaviour {
 		link.transform.parent = UIRoot.list [0].transform;
 		link.transform.localScale = new Vector3 (1f, 1f, 1f);
 
-		GameObject objSupporter = GameObject.Instantiate(NGUI_Panel.Prefab_SupporterCamera) as GameObject;
+		GameObject objSupporter = GameObject.Instantiate(NGUI_Panel.Prefab_SupporterCamera);
 		NGUI_Panel.supporterCamera = objSupporter.GetComponent<Camera> ();
 		return NGUI_Panel;
 	}

@@ -24,7 +24,7 @@ public class PS_Equip____MoveUnit : MonoBehaviour
 
 			if (!origin.isEquipAble_Weapon(weaponPrefab))	continue;
 
-			GameObject weapon = (GameObject)Instantiate(weaponPrefab);
+			GameObject weapon = Instantiate(weaponPrefab);
 			weapon.transform.parent = origin.transform;
 			weapon.transform.localPosition = Vector3.zero;
 			weapon.transform.localRotation = Quaternion.identity;

@@ -17,7 +17,7 @@ public class PS_ItempDrop____MoveUnit : MonoBehaviour
 		if ( t > _dropSet.DropRate)	return;
 
 		// 드랍.
-		GameObject genObj = (GameObject)Object.Instantiate(_dropSet.prefabObj);
+		GameObject genObj = Object.Instantiate(_dropSet.prefabObj);
 		genObj.transform.position = transform.position;
 		
 		PS_withDeleter____PartMethod w_PM = (PS_withDeleter____PartMethod)PicnicSystem.My.Loaded_Methods[ typeof(PS_withDeleter____PartMethod).Name];

@@ -172,7 +172,7 @@ public class PS_ParallelPlanner____MoveUnit : MoveUnit
 			
 						LatelyPlan = aSetted;
                 
-						GameObject aPlanObj = Instantiate (aSetted.gameObject) as GameObject;
+						GameObject aPlanObj = Instantiate (aSetted.gameObject);
 						aPlanObj.transform.parent = this.transform;
 			
 						RunningPlan = aPlanObj.GetComponent <PS_ParallelPlanner____Plan> ();

@@ -110,7 +110,7 @@ public class PS_ParallelPlanner____Plan : MonoBehaviour
 
 	void startAction(PS_ParallelPlanner____ActionHolder _holder)
 	{
-		GameObject aObj = Instantiate(_holder.Action.gameObject) as GameObject;
+		GameObject aObj = Instantiate(_holder.Action.gameObject);
 		aObj.transform.parent = transform;
 
 		_holder.Created = true;

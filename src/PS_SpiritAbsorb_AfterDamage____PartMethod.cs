@@ -74,7 +74,7 @@ public class PS_SpiritAbsorb_AfterDamage____PartMethod : PS_PartMethod
                 DownCooltime();
 
                 // 생성
-                GameObject spiCreated = (GameObject)Instantiate(prefabSpirit.gameObject);
+                GameObject spiCreated = Instantiate(prefabSpirit.gameObject);
                 PS_SpiritAbsorb_AfterDamage____Spirit saSpi = spiCreated.GetComponent<PS_SpiritAbsorb_AfterDamage____Spirit>();
                 saSpi.Init(_ssMU, spirit);
             }

@@ -68,7 +68,7 @@ public class PS_StageGate____Intruder : PS_riSystem____Intruder
 
 	void create_GTitle_Label()
 	{
-		GameObject gTLabelObj = (GameObject)Instantiate(prefab_gateTitle);
+		GameObject gTLabelObj = Instantiate(prefab_gateTitle);
 		gTLabelObj.transform.parent = UIRoot.list[0].transform;
 		gTLabelObj.transform.localScale = new Vector3(1,1,1);
 

@@ -29,7 +29,7 @@ namespace UnityEngine
 		// Unity's key names: "a", "1" ...
 		static string Name(KeyCode k)
 		{
-			if (k >= KeyCode.Alpha0 && k <= KeyCode.Alpha9) return ((int)(k - KeyCode.Alpha0)).ToString();
+			if (k >= KeyCode.Alpha0 && k <= KeyCode.Alpha9) return (k - KeyCode.Alpha0).ToString();
 			return k.ToString().ToLowerInvariant();
 		}
 	}
