@@ -133,7 +133,7 @@ public class NGUI_Control_Panel : MonoBehaviour {
 	{
 		float slope = _y / _x;
 		float rad = Mathf.Atan (slope);
-		float deg = (180.0f / Mathf.PI) * rad;
+		float deg = rad * Mathf.Rad2Deg;
 
 		if (_x > 0)
 			deg = 90 - deg;

@@ -2,7 +2,7 @@ using UnityEngine;
 
 
 public class NGUI_Option_Panel : MonoBehaviour {
-	public const string SoundKey = "SoundVolume";
+	public const string SoundKey = PS_SoundVolume____PartMethod.SoundVolumeKey;
 	public GameObject prefab_UI_Linker;
 
 	public string LocalPanel_Name = "NGUI_Option_Panel";

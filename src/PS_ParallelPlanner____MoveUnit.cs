@@ -184,7 +184,7 @@ public class PS_ParallelPlanner____MoveUnit : MoveUnit
 		#region m.PlanSet
 
 		public string[] Makers = new string[] {
-				"Anim__Origin"
+				Maker
 				, "PlanMaker"
 				, "MoveUnit__Character"
 				, "MoveUnit__Effect"

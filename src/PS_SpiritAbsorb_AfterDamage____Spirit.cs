@@ -46,7 +46,7 @@ public class PS_SpiritAbsorb_AfterDamage____Spirit : MonoBehaviour
         if (PlayTime > RunTime) PlayTime = RunTime;
 
         float RateToEnd = PlayTime / RunTime;
-        float DistanceToUp = Mathf.Sin(RateToEnd * 3.1415927f) * UpDistance;
+        float DistanceToUp = Mathf.Sin(RateToEnd * Mathf.PI) * UpDistance;
 
         Vector3 EndPositon = Target_ssMU.Position;
 

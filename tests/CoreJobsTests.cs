@@ -153,7 +153,7 @@ public class CoreJobsTests : SceneTest
 		PS_SimpleStatus____PartMethod ss = PM<PS_SimpleStatus____PartMethod>();
 		foreach (var kind in System.Enum.GetValues<PS_CharacterFileData____Data.CharacterTypeKind>().Skip(1).Where(k => k != PS_CharacterFileData____Data.CharacterTypeKind.createableEnd))
 			Assert.True(ss.get_ExcellData("MoveUnit__Character", "MCT_A#" + kind)?.base_HP > 0, kind.ToString());
-		foreach (PS_SimpleStatus____gainEXP_Table enemy in ss.gainExp.gainExpTables.Where(t => t.CharacterName != "BaseLevelTable"))
+		foreach (PS_SimpleStatus____gainEXP_Table enemy in ss.gainExp.gainExpTables.Where(t => t.CharacterName != PS_SimpleStatus____gainEXP.generalSheetName))
 			Assert.NotNull(ss.get_ExcellData("MoveUnit__Character", enemy.CharacterName));
 	}
 }

@@ -44,7 +44,7 @@ public class IntroTests : SceneTest
 		Assert.Equal("Portrait", Sprite("Frame"));
 		Assert.Equal("Play", Text("ss_PlayGameButton"));
 
-		PlayerPrefs.SetString("Language", "Korean");
+		PlayerPrefs.SetString(PS_NGUI_Localization____PartMethod.LanguageKey, "Korean");
 		Restart();
 		Assert.Equal("시작", Text("ss_PlayGameButton"));
 		NoErrors();

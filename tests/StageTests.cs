@@ -205,7 +205,7 @@ public class StageTests : SceneTest
 		long exp = SS(p).SkilledData.Exp;
 		Click("toIntroButton");
 		Click("okButton");
-		Assert.Equal("RFC_Init", Application.loadedLevelName);
+		Assert.Equal(Scenes.Intro, Application.loadedLevelName);
 		Assert.Equal(exp, PM<PS_CharacterFileData____PartMethod>().get_Characters()[0].EXP);
 		NoErrors();
 	}

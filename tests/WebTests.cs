@@ -44,7 +44,7 @@ public class WebTests : SceneTest
 		Do("click ButtonSprite");
 		Assert.Equal(WebScene.Base + "/page/update", EngineHost.OpenedURLs.Last());
 
-		PlayerPrefs.SetString("Language", "Korean");
+		PlayerPrefs.SetString(PS_NGUI_Localization____PartMethod.LanguageKey, "Korean");
 		Start(() => PM<PSN_Notice____PartMethod>().wish_Index = 0);
 		Assert.Contains("Language=Korean", Requests("POST /InGame_Notice/InGameNotice.php").Last());
 		Assert.StartsWith("주말 이벤트", Text("noticeLabel"));
