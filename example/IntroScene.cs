@@ -151,7 +151,7 @@ public static class IntroScene
 		w["MainPanelObj"].SetActive(false);
 
 		var select = root.AddComponent<UI_Linker__CharacterSelect__NGUI_IntroScene>();
-		w = Scenes.Widgets(Scenes.Obj("CharacterSelect", root), select, 0, "previewButton=◀", "nextButton=▶");
+		Scenes.Widgets(Scenes.Obj("CharacterSelect", root), select, 0, "previewButton=◀", "nextButton=▶");
 		return EngineHost.Prefab(root);
 	}
 }

@@ -79,9 +79,9 @@ public static class StageExtras
 		gate.gateTilteAnchor.transform.localPosition = new Vector3(0, 3, 0);
 		gate.GateTitle_Local_TopPanel = "GateTitle";
 		gate.GateTitle_Local_LabelName = title;
-		UIPanel label = Scenes.Add<UIPanel>("GateTitle");
-		Scenes.Add<UILabel>("GateTitle_Label", label.gameObject);
-		gate.prefab_gateTitle = EngineHost.Prefab(label.gameObject);
+		UIPanel titlePanel = Scenes.Add<UIPanel>("GateTitle");
+		Scenes.Add<UILabel>("GateTitle_Label", titlePanel.gameObject);
+		gate.prefab_gateTitle = EngineHost.Prefab(titlePanel.gameObject);
 	}
 
 	/// <summary>An item lying on the ground: the player's item-get region takes it into the inventory.</summary>

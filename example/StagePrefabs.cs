@@ -181,14 +181,14 @@ public class StagePrefabs
 	/// (and within leash); approach the target while the controlled character is within leash, until reached (key "Reached"); then attack.</summary>
 	PS_ParallelPlanner____PlanSet Chase(string name, float near, float leash, float walk, float run, string clip, Plan attack)
 	{
-		PS_cLoader_fSS____ConatactCheckAction back = Action<PS_cLoader_fSS____ConatactCheckAction>("Near_Player");
-		back.ContactedDistance = near;
+		PS_cLoader_fSS____ConatactCheckAction nearPlayer = Action<PS_cLoader_fSS____ConatactCheckAction>("Near_Player");
+		nearPlayer.ContactedDistance = near;
 		PS_Targeter____ConatactCheckAction reached = Action<PS_Targeter____ConatactCheckAction>("Reached_Target");
 		reached.Key = Target;
 		reached.ContactedDistance = 1.5f;
 		reached.Contated_removeTarget = false;
 
-		Plan follow = Plan("Follow", 2, null, null, null, Hold(Motion(Toward.CtrlCharacter, walk), 0, -1, clip), End(Hold(back, 0, -1)));
+		Plan follow = Plan("Follow", 2, null, null, null, Hold(Motion(Toward.CtrlCharacter, walk), 0, -1, clip), End(Hold(nearPlayer, 0, -1)));
 		Over(follow, near, false).KeepCondition = false;
 		Over(follow, leash, true);
 		Plan approach = Plan("Approach", 3, null, null, Keys("Reached"), Hold(Motion(Toward.Target, run), 0, -1, clip), End(Hold(reached, 0, -1)));
