@@ -52,8 +52,7 @@ public class NGUI_Enchanting_Panel : MonoBehaviour {
 			return;
 		}
 		float timeIn = Time.timeSinceLevelLoad - StartTime;
-		float percent = timeIn / TotalTime;
-		UI_Linker.Progress.value = percent;
+		UI_Linker.Progress.value = timeIn / TotalTime;
     }
     #endregion
 	

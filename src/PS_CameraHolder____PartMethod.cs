@@ -92,8 +92,7 @@ public abstract class PS_CameraHolder____View
 	static public PS_CameraHolder____View SelfCreate(string _className){
 		string _realName = get_realName(_className);
 		System.Type type = System.Type.GetType(_realName);
-		var insCls = (PS_CameraHolder____View)System.Activator.CreateInstance(type);
-		return insCls;
+		return (PS_CameraHolder____View)System.Activator.CreateInstance(type);
 	}
 	
 	/// <summary>
@@ -107,8 +106,7 @@ public abstract class PS_CameraHolder____View
 	/// </param>
 	static public string get_realName(string _className){
 		const string head = "PS_CameraHolder____View";
-		string real = string.Format("{0}{1}", head, _className);
-		return real;
+		return string.Format("{0}{1}", head, _className);
 	}
 	
 	/// <summary>

@@ -23,9 +23,7 @@ public class PS_CharacterFileData____PartMethod : PS_PartMethod
 		if (files.Length > 0)
 			return files;
 
-		files = get_InitSet();
-
-		return files;
+		return get_InitSet();
 	}
 
 	public PS_CharacterFileData____Data createCharacter(PS_CharacterFileData____Data.CharacterTypeKind _type)
@@ -45,9 +43,7 @@ public class PS_CharacterFileData____PartMethod : PS_PartMethod
 	{
 		PS_CharacterFileData____Data fighter = createCharacter(PS_CharacterFileData____Data.CharacterTypeKind.RFC_4_Fighter);
 
-		PS_CharacterFileData____Data[] gens = new PS_CharacterFileData____Data[]{ fighter };
-
-		return gens;
+		return new PS_CharacterFileData____Data[]{ fighter };
 	}
 
 	public PS_CharacterFileData____Data[] get_Character_fromFiles()
@@ -101,11 +97,10 @@ public class PS_CharacterFileData____PartMethod : PS_PartMethod
 
 	string get_Filepath(string _ID)
 	{
-		string path = string.Format("{0}/{1}.{2}"
+		return string.Format("{0}/{1}.{2}"
 		                            ,get_basePath()
 		                            ,_ID
 		                            ,suffix);
-		return path;
 	}
 	string get_ID_from_FileInfor(FileInfo _fi)
 	{

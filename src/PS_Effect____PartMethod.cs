@@ -38,11 +38,7 @@ public class PS_Effect____PartMethod : PS_PartMethod, PS_riSystem____iTouchAfter
             return customHitE.Sets;
         }
 
-        PS_Effect____Set[] temp_result = null;
-
-        temp_result = get_Effect_fromDefault( _cd );
-
-        return temp_result;
+        return get_Effect_fromDefault( _cd );
     }
 
     private PS_Effect____Set[] get_Effect_fromDefault ( PS_SimpleStatus____CountDamage _cd ) {

@@ -44,14 +44,12 @@ public class PS_InventorySystem____Inventory {
             temp_inv_invH += invH.Serialize();
         }
 
-        string result = string.Format( "{1}{0}{2}{0}{3}"
+        return string.Format( "{1}{0}{2}{0}{3}"
                 , DataSepa
 
                 /* 1 */ , this.inv_Name
                 /* 2 */ , this.OwnerCharacterID
                 /* 3 */ , temp_inv_invH
                 );
-
-        return result;
     }
 }

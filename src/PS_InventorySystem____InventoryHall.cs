@@ -63,7 +63,7 @@ public class PS_InventorySystem____InventoryHall {
             temp_int_Grant = Contained_Item.Grant;
         }
 
-        string result = string.Format( "{1}{0}{2}{0}{3}{0}{4}{0}{5}{0}{6}{0}{7}"
+        return string.Format( "{1}{0}{2}{0}{3}{0}{4}{0}{5}{0}{6}{0}{7}"
                 , Data_sepa
 
                 /* 1 */ , this.HallName
@@ -74,7 +74,5 @@ public class PS_InventorySystem____InventoryHall {
                 /* 6 */ , temp_int_Enchant
                 /* 7 */ , temp_int_Grant
                 );
-
-        return result;
     }
 }

@@ -84,7 +84,7 @@ public class PS_InventorySystem____PartMethod : PS_PartMethod, PS_CharacterFileD
             if ( item.itemBasicData == null ) { continue; }
             if( item.Conut < 1 ) { continue; }
 
-            bool resultb = into_Item( item.itemBasicData.TypeID, item.Conut, create_inv );
+            into_Item( item.itemBasicData.TypeID, item.Conut, create_inv );
             continue;
         }
         IveList.Add( create_inv );
