@@ -29,14 +29,14 @@ public class PSN_Notice____PartMethod : PS_PartMethod_Run
 	}
 	public void set_NoticeParts( WWWForm _form )
 	{
-		PS_NGUI_Localization____PartMethod Loc
+		PS_NGUI_Localization____PartMethod local_PM
 		= (PS_NGUI_Localization____PartMethod)PicnicSystem.My.Loaded_Methods[ typeof(PS_NGUI_Localization____PartMethod).Name ];
 		WWWForm form = _form;
 		if( form == null )
 		{
-			form = get_wwwForm( Loc.Language );
+			form = get_wwwForm( local_PM.Language );
 		}
-		PSN_Notice____List.SelfCreate(LinkPath, this, form, Loc.Language);
+		PSN_Notice____List.SelfCreate(LinkPath, this, form, local_PM.Language);
 	}
 	
 	public void read_noticeImage()
@@ -53,9 +53,9 @@ public class PSN_Notice____PartMethod : PS_PartMethod_Run
 		noticeLabel.text = text;
 		ButtonSprite.alpha = 1f;
 		
-		PS_NGUI_Localization____PartMethod Loc
+		PS_NGUI_Localization____PartMethod local_PM
 		= (PS_NGUI_Localization____PartMethod)pSystem.Loaded_Methods[ typeof(PS_NGUI_Localization____PartMethod).Name ];
-		PS_NGUI_Localization____LabelSpace space = Loc.get_Spacing( State.Language );
+		PS_NGUI_Localization____LabelSpace space = local_PM.get_Spacing( State.Language );
 			
 		noticeLabel.spacingX = space.X;
 		noticeLabel.spacingY = space.Y;

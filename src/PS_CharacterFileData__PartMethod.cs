@@ -70,12 +70,12 @@ public class PS_CharacterFileData____PartMethod : PS_PartMethod
 	{
 		string path = get_Filepath(_id);
 		
-		string serializeField = Simple_IO.Load_to_String(path);
+		string serialized = Simple_IO.Load_to_String(path);
 
-		serializeField = encrypt_PM.aes.deCrypt(serializeField);
+		serialized = encrypt_PM.aes.deCrypt(serialized);
 
 		PS_CharacterFileData____Data gChar = new PS_CharacterFileData____Data();
-		gChar.Update_fromFile(serializeField);
+		gChar.Update_fromFile(serialized);
 		
 		return gChar;
 	}
@@ -89,10 +89,10 @@ public class PS_CharacterFileData____PartMethod : PS_PartMethod
 	}
 	public void save_to_OnceFile(PS_CharacterFileData____Data _charFile)
 	{
-		string serializeField = _charFile.toSerialize();
-		serializeField = encrypt_PM.aes.enCrypt(serializeField);
+		string serialized = _charFile.toSerialize();
+		serialized = encrypt_PM.aes.enCrypt(serialized);
 
-		Simple_IO.Save_to_String(serializeField, get_Filepath(_charFile.CharacterID), true);
+		Simple_IO.Save_to_String(serialized, get_Filepath(_charFile.CharacterID), true);
 	}
 
 	string get_Filepath(string _ID)
@@ -231,9 +231,9 @@ public class PS_CharacterFileData____Data
 	}
 
 	
-	public void Update_fromFile(string serializeField)
+	public void Update_fromFile(string serialized)
 	{
-		PS.FillData.Fill(this, serializeField);
+		PS.FillData.Fill(this, serialized);
 	}
 	public string toSerialize()
 	{

@@ -69,14 +69,14 @@ public class PS_DebugMacro____PartMethod : PS_PartMethod_Run {
 	
 	private void Execute(){
 		string[] split = Comment.Split(new string[]{" "}, StringSplitOptions.None);
-		string comment = "PSDC_" + split[(int)CommandIndex.Command];
-		Type type = this.GetType().Assembly.GetType(comment);
+		string typeName = "PSDC_" + split[(int)CommandIndex.Command];
+		Type type = this.GetType().Assembly.GetType(typeName);
 		
 		if(type == null){
-			Debug.Log(string.Format("‘{0}’ 명령어가 존재하지 않습니다.", comment));
+			Debug.Log(string.Format("‘{0}’ 명령어가 존재하지 않습니다.", typeName));
 			return;
 		}
-		var _instance = (PS_dMacroComment) Activator.CreateInstance(type);
-		_instance.run(Comment);
+		var macro = (PS_dMacroComment) Activator.CreateInstance(type);
+		macro.run(Comment);
 	}
 }

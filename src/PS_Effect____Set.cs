@@ -43,22 +43,22 @@ public class PS_Effect____Set {
             if ( usePrefabAngle ) {
                 angle = obj.transform.eulerAngles;
             }
-            GameObject temp = (GameObject) Object.Instantiate( obj, _spotPosition, Quaternion.Euler( angle ) );
+            GameObject effect = (GameObject) Object.Instantiate( obj, _spotPosition, Quaternion.Euler( angle ) );
 
             if ( _followeObj != null ) {
-                temp.transform.parent = _followeObj.transform;
+                effect.transform.parent = _followeObj.transform;
             }
 
-            _wdPM.AllSetList.Add( new PS_withDeleter____OneSet( _parentObj, temp, lifeTime ) );
+            _wdPM.AllSetList.Add( new PS_withDeleter____OneSet( _parentObj, effect, lifeTime ) );
         }
     }
 
     public void show_Sound ( GameObject _parentObj, Vector3 _spotPosition, PS_withDeleter____PartMethod _wdPM, GameObject _followeObj ) {
         foreach ( AudioClip clip in AudioClips ) {
-            GameObject temp = new GameObject( clip.name );
-            AudioSource asrc = temp.AddComponent< AudioSource >();
+            GameObject soundObj = new GameObject( clip.name );
+            AudioSource asrc = soundObj.AddComponent< AudioSource >();
 
-            temp.transform.position = _spotPosition;    //gameobject.
+            soundObj.transform.position = _spotPosition;    //gameobject.
 
             asrc.PlayOneShot( clip );
             asrc.spatialBlend = spatialBlend;
@@ -66,10 +66,10 @@ public class PS_Effect____Set {
             asrc.pitch = pitch;
 
             if ( _followeObj != null ) {
-                temp.transform.parent = _followeObj.transform;
+                soundObj.transform.parent = _followeObj.transform;
             }
 
-            _wdPM.AllSetList.Add( new PS_withDeleter____OneSet( _parentObj, temp, lifeTime ) );
+            _wdPM.AllSetList.Add( new PS_withDeleter____OneSet( _parentObj, soundObj, lifeTime ) );
         }
     }
 

@@ -67,28 +67,28 @@ public class PS_HitBackMove____Mover : MonoBehaviour {
 		GameObject inBase = new GameObject("HitMover");
 		inBase.transform.position = ExplodePosition;
 		
-		PS_HitBackMove____Mover s_mm = inBase.AddComponent<PS_HitBackMove____Mover>();
+		PS_HitBackMove____Mover mover = inBase.AddComponent<PS_HitBackMove____Mover>();
 		
-		s_mm.ForwardVector = _ForwardVector;
-		s_mm.RightVector = _RightVector;
-		s_mm.UpVector = _UpVector;
+		mover.ForwardVector = _ForwardVector;
+		mover.RightVector = _RightVector;
+		mover.UpVector = _UpVector;
 		
-		s_mm.targetObj = _targetObject;
+		mover.targetObj = _targetObject;
 		
-		s_mm.setData = _setData;
+		mover.setData = _setData;
 		
-		s_mm.initDistance = _bothDistance;
+		mover.initDistance = _bothDistance;
 		
 		if(_setData.MoveType == PS_HitBackMove____SetData.MoveTypeKind.Explosion)
 		{
-			s_mm.transform.LookAt( _targetObject.transform.position );
+			mover.transform.LookAt( _targetObject.transform.position );
 			
-			s_mm.ForwardVector = s_mm.transform.forward;
-			s_mm.RightVector = s_mm.transform.right;
-			s_mm.UpVector= s_mm.transform.up;
+			mover.ForwardVector = mover.transform.forward;
+			mover.RightVector = mover.transform.right;
+			mover.UpVector= mover.transform.up;
 		}
 		
-		return s_mm;
+		return mover;
 	}
 	
 }

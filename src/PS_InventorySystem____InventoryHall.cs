@@ -27,9 +27,9 @@ public class PS_InventorySystem____InventoryHall {
         this.HallName = temp_sep[0];
         this.ID = int.Parse( temp_sep[1] );
 
-        string[] temp_array1 = temp_sep[2].Split( new string[] { Array_sepa }, System.StringSplitOptions.RemoveEmptyEntries );
+        string[] temp_array = temp_sep[2].Split( new string[] { Array_sepa }, System.StringSplitOptions.RemoveEmptyEntries );
         List< PS_ItemBasicData____Data.ItemTypeKind > temp_list = new List< PS_ItemBasicData____Data.ItemTypeKind >();
-        foreach ( string s in temp_array1 ) {
+        foreach ( string s in temp_array ) {
             int temp_int = int.Parse( s );
             temp_list.Add( ( PS_ItemBasicData____Data.ItemTypeKind ) ( temp_int ) );
         }

@@ -148,10 +148,10 @@ public class PS_InventorySystem____PartMethod : PS_PartMethod, PS_CharacterFileD
 
         data_fromFile = encrypt_PM.aes.deCrypt( data_fromFile );
 
-        PS_InventorySystem____Inventory ven = new PS_InventorySystem____Inventory();
-        ven.Deserialize( data_fromFile );
+        PS_InventorySystem____Inventory iven = new PS_InventorySystem____Inventory();
+        iven.Deserialize( data_fromFile );
 
-        IveList.Add( ven );
+        IveList.Add( iven );
     }
 
     private string get_FullFilePath ( string _inventoryname ) {

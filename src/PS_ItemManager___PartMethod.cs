@@ -8,9 +8,9 @@ public class PS_ItemManager___PartMethod : PS_PartMethod {
     private PS_ItemBasicData____PartMethod ibd_PM;
 
     public PS_ItemManager___Item create_Item( int _typeID ) {
-        PS_ItemManager___Item temp = new PS_ItemManager___Item();
-        temp.BasicTypeID = _typeID;
-        return temp;
+        PS_ItemManager___Item item = new PS_ItemManager___Item();
+        item.BasicTypeID = _typeID;
+        return item;
     }
 
 
