@@ -75,8 +75,8 @@ public class PSN_Notice____PartMethod : PS_PartMethod_Run
 	{
 		WWWForm form = new WWWForm();
 		form.AddField("ArraySplitChar", ArraySplitChar);
-		form.AddField("DataSplitChar", "%");
-		form.AddField("FieldSplitChar", ":");
+		form.AddField("DataSplitChar", PS.CollectData.DataSplitChar);
+		form.AddField("FieldSplitChar", PS.CollectData.FieldSplitChar);
 		form.AddField("ID", GameID);
 		form.AddField("OS", osKind.ToString());
 		form.AddField("Language", _lang.ToString() );

@@ -6,14 +6,13 @@ public class PS_Buff____SimpleStatus : PS_SimpleStatus____CoreDataElement {
 	
 	void LateUpdate()
 	{
-		PS_SimpleStatus____MoveUnit ownerSS = null;
 		PS_muRelationship____MoveUnit mur = GetComponent<PS_muRelationship____MoveUnit>();
 		
 		if(mur == null)
 		{
 			return;
 		}
-		ownerSS = mur.Ownership.myOwner.GetComponent<PS_SimpleStatus____MoveUnit>();
+		PS_SimpleStatus____MoveUnit ownerSS = mur.Ownership.myOwner.GetComponent<PS_SimpleStatus____MoveUnit>();
 		
 		ownerSS.ElementList.Add( this );
 		enabled = false;

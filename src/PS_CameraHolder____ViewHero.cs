@@ -88,9 +88,7 @@ public class PS_CameraHolder____ViewHero : PS_CameraHolder____View
 		}
 		
 		// 카메라 위치 Update
-		Vector3 CameraPos = _camera.transform.position;
-		
-		CameraPos = _mainUnit.Position; 
+		Vector3 CameraPos = _mainUnit.Position; 
 		
 		_camera.transform.eulerAngles = new Vector3(0, ViewAngle, 0);
 		CameraPos += _camera.transform.forward * (-1.0f * Distance);

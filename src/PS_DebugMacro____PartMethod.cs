@@ -69,7 +69,7 @@ public class PS_DebugMacro____PartMethod : PS_PartMethod_Run {
 	
 	private void Execute(){
 		string[] split = Comment.Split(new string[]{" "}, StringSplitOptions.None);
-		string typeName = "PSDC_" + split[(int)CommandIndex.Command];
+		string typeName = PS_dMacroComment.perfix + split[(int)CommandIndex.Command];
 		Type type = this.GetType().Assembly.GetType(typeName);
 		
 		if(type == null){

@@ -30,8 +30,7 @@ public class PS_InventorySystem____InventoryHall {
         string[] temp_array = temp_sep[2].Split( new string[] { Array_sepa }, System.StringSplitOptions.RemoveEmptyEntries );
         List< PS_ItemBasicData____Data.ItemTypeKind > temp_list = new List< PS_ItemBasicData____Data.ItemTypeKind >();
         foreach ( string s in temp_array ) {
-            int temp_int = int.Parse( s );
-            temp_list.Add( ( PS_ItemBasicData____Data.ItemTypeKind ) ( temp_int ) );
+            temp_list.Add( ( PS_ItemBasicData____Data.ItemTypeKind ) int.Parse( s ) );
         }
         this.ContainTypes = temp_list.ToArray();
 
